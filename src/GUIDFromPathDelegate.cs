@@ -1,0 +1,4 @@
+using UnityEngine;
+
+// convert a relative path to guid
+public delegate string GUIDFromPathDelegate( string guid );

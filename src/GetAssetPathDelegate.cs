@@ -1,0 +1,4 @@
+using UnityEngine;
+
+// converts an asset to a guid
+public delegate string GetAssetPathDelegate( UnityEngine.Object asset );

@@ -1,0 +1,93 @@
+using UnityEngine;
+
+
+
+public class Mng_Timer : MonoBehaviour
+{
+	public static bool OnTimer;
+	/// <summary>
+	/// PlayTime is scaled by TimeScale, so it can run faster than real time.
+	/// </summary>
+	public static float PlayTime;
+	public static int MinuteOfPlayTime;
+	public static float TimeScale;
+
+	int LastTimeOfChangingBackGround;
+	int LastTimeOfIncreasingLevelOfDifficulty;
+
+	//======================================================
+	void Awake()
+	{
+		TimeScale = 1;
+		OnTimer	= false;
+		PlayTime = 0;
+		MinuteOfPlayTime = 0;
+	}
+
+	//======================================================
+	public static void StartTimer()
+	{
+		OnTimer	= true;
+		PlayTime = 0;
+	}
+	public static void PauseOnTimer()
+	{
+		OnTimer	= false;
+	}
+	public static void PauseOffTimer()
+	{
+		OnTimer	= true;
+	}
+	
+	
+	void FixedUpdate()
+	{
+		SetTimer();
+	}
+	void Update()
+	{
+		if(OnTimer == false)
+			return;
+		
+		
+		// PlayTime advances only while OnTimer is true; pausing freezes combo expiry and
+		// time-based scoring.
+		PlayTime += Time.deltaTime * TimeScale;
+	}	
+	
+	
+	
+	
+	void SetTimer()
+	{			
+		// 배경 체크하여 변경하기
+		MinuteOfPlayTime = (int)(PlayTime / 40);
+		if(LastTimeOfChangingBackGround != MinuteOfPlayTime)
+		{
+			LastTimeOfChangingBackGround = MinuteOfPlayTime;
+			ChangeBackGround();
+		}
+		
+		
+		// 레벨 체크해서 스피드 증가시키기
+		if(MinuteOfPlayTime < 7 && LastTimeOfIncreasingLevelOfDifficulty != MinuteOfPlayTime)
+		{
+			LastTimeOfIncreasingLevelOfDifficulty = MinuteOfPlayTime;
+			CreateSpeedUp();
+		}
+	}
+	void CreateSpeedUp()
+	{
+	}
+	void ChangeBackGround()
+	{
+		int BackGroundIndex = LastTimeOfChangingBackGround % 3;		
+	}
+	
+	
+	
+	public static void AddTimeScale(float TmpScale)
+	{
+		TimeScale += TmpScale;
+	}
+}

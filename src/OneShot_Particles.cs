@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class OneShot_Particles : MonoBehaviour {
+	
+
+	void FixedUpdate () {
+
+
+
+	}
+}

@@ -1,0 +1,4 @@
+using UnityEngine;
+
+// find absolute path from relative path
+public delegate string PathFromGUIDDelegate( string path );

@@ -1,0 +1,70 @@
+using UnityEngine;
+
+public class Popup_DailyGift : PopupParent {
+	public SpriteText[] Lbl_Price;
+	public SpriteText Lbl_ContinuityDay;
+	public Transform Tf_SelectedBling;
+	
+	public override void Renew() {
+		// These labels must match the GiftPrice table below, one entry per streak day from 1 to 7.
+		Lbl_Price[0].Text = 200.ToString("N0");
+		Lbl_Price[1].Text = 500.ToString("N0");
+		Lbl_Price[2].Text = 1000.ToString("N0");
+		Lbl_Price[3].Text = 1200.ToString("N0");
+		Lbl_Price[4].Text = 1200.ToString("N0");
+		Lbl_Price[5].Text = 1200.ToString("N0");
+		Lbl_Price[6].Text = 2500.ToString("N0");
+
+		Lbl_ContinuityDay.Text = GameData.user.Continuity.get().ToString();
+		// Day 1 of the streak maps to index 0. Streaks longer than the label count stay on the
+		// last gift, so day 10 gets 2,500.
+		int SelectedGiftIndex = GameData.user.Continuity.get() - 1;
+		if(SelectedGiftIndex < 0)
+			SelectedGiftIndex = 0;
+		if(SelectedGiftIndex >= Lbl_Price.Length) {
+			SelectedGiftIndex = Lbl_Price.Length - 1;
+		}
+		
+		// The gift is paid only on the day's first login, but the highlight and labels refresh
+		// every time.
+		if(GameData.IsDayFirstLogin() > 0) {
+			int GiftPrice = 0;
+			switch(SelectedGiftIndex) {
+			case 0:
+				GiftPrice = 200;
+				break;
+			case 1:
+				GiftPrice = 500;
+				break;
+			case 2:
+				GiftPrice = 1000;
+				break;
+			case 3:
+				GiftPrice = 1200;
+				break;
+			case 4:
+				GiftPrice = 1200;
+				break;
+			case 5:
+				GiftPrice = 1200;
+				break;
+			case 6:
+				GiftPrice = 2500;
+				break;
+			}
+			// PurchaseGold is called with a positive amount here, which adds gold.
+			GameData.PurchaseGold(GiftPrice);
+			Mng_MainUI.instance.RenewUI_GoldCash();
+			FrequentFunction.PlayOneShotAudio("Audios/UI/ConsumeGold");
+		}
+		
+		// SelectedBling Position
+		Tf_SelectedBling.position = Lbl_Price[SelectedGiftIndex].transform.parent.transform.position + Vector3.forward * (-5.0f);
+		
+		GameData.SaveGameData();
+	}
+	
+	void Die() {
+		HidePopup();
+	}
+}

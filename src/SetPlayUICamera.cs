@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class SetPlayUICamera : MonoBehaviour
+{
+	void Start()
+	{
+    }
+	
+	void Update() 
+    {
+	}
+}
