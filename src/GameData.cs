@@ -119,7 +119,7 @@ public class GameData : MonoBehaviour
 	/// This method does not check the balance. Gold and Cash are changed as given, and Cash can go
 	/// negative.
 	/// </summary>
-	public static void PurchaseGold(int Gold, int Cash)
+	public static void PurchaseGold(int Gold, int Cash = 0)
 	{
 		user.Gold.Add(Gold);
 		user.Cash.Add(-Cash);
@@ -278,7 +278,7 @@ public class GameData : MonoBehaviour
 		SaveGameData();
 	}
 
-	public static void PurchasePet(int Type, int Class, int Level, string Code, int Gold, int Cash)
+	public static void PurchasePet(int Type, int Class, int Level, string Code, int Gold = 0, int Cash = 0)
 	{
 		pets.Add(new Pet(Type, Class, Level, Code));
 		

@@ -1,11 +1,6 @@
 using UnityEngine;
 
 /// <summary>
-/// States run from item selection to ready, play, then pause, final flight or stop.
-/// </summary>
-public enum GameState { SelectStartingItems, Ready, Play, FinalFlight, Pause, Stop };
-
-/// <summary>
 /// Runs the round: item use, pause, revival, ending items and the result.
 /// </summary>
 public class GameManager : MonoBehaviour

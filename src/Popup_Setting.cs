@@ -134,6 +134,6 @@ public class Popup_Setting : PopupParent {
 	}
 	void Click_OnTutorial ()
 	{
-		PlayerSave.SetInt("Tutorial", -1);
+		PlayerPrefs.SetInt("Tutorial", 0);
 	}
 }

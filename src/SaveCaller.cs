@@ -12,7 +12,7 @@ public class SaveCaller : MonoBehaviour
 	/// </summary>
 	void OnApplicationQuit()
 	{
-		PlayerSave.Save();
+		PlayerPrefs.Save();
 	}
 	
 }

@@ -49,7 +49,7 @@ public class WeaponParent : MonoBehaviour {
 		iTween.ScaleTo(gameObject, iTween.Hash("scale", To, "time", AnimTime, "easeType", "easeOutBack"));
 	}
 
-	protected void ZoomCamera(float TmpDistance, float TmpLastTime, float TmpZoomingSpeed, bool ByForce){
+	protected void ZoomCamera(float TmpDistance, float TmpLastTime, float TmpZoomingSpeed, bool ByForce = false){
 		if(CameraController.instance != null){
 			CameraController.instance.ZoomIn(TmpDistance, TmpLastTime, TmpZoomingSpeed, ByForce);
 		}

@@ -1,0 +1,105 @@
+// The start: launches the game on the engine stand-in and reads typed commands, one a line.
+//   wait <seconds> | send <Class> <Method> [arg] | touch <x> <y> | release | key <KeyCode> | show | quit
+using System;
+using System.Linq;
+using UnityEngine;
+
+public static class Program
+{
+	public static void Main(string[] args)
+	{
+		Scenes.Launch(args.Length > 0 ? args[0] : "save");
+		Host.Step();
+
+		string Line;
+		while(!Host.QuitRequested && (Line = Console.ReadLine()) != null)
+		{
+			string[] Words = Line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+			if(Words.Length == 0)
+				continue;
+			try
+			{
+				if(!Run(Words))
+					break;
+			}
+			catch(Exception e)
+			{
+				Console.WriteLine("error: " + e.Message);
+			}
+		}
+	}
+
+	/// <summary>
+	/// Runs one command; false to quit.
+	/// </summary>
+	public static bool Run(string[] Words)
+	{
+		switch(Words[0])
+		{
+		case "wait":
+			Host.Run(float.Parse(Words[1]));
+			return true;
+		case "send":
+			Send(Words[1], Words[2], Words.Length > 3 ? Words[3] : null);
+			break;
+		case "touch":
+			Host.SetTouch(new Vector2(float.Parse(Words[1]), float.Parse(Words[2])));
+			break;
+		case "release":
+			Host.ReleaseTouch();
+			break;
+		case "key":
+			Host.PressKey(Enum.Parse<KeyCode>(Words[1]));
+			break;
+		case "show":
+			Console.Write(Show());
+			return true;
+		case "quit":
+			Application.Quit();
+			return false;
+		default:
+			Console.WriteLine("unknown command: " + Words[0]);
+			return true;
+		}
+		Host.Step();
+		return true;
+	}
+
+	/// <summary>
+	/// A tap on a button wired to the method: the message goes to the live object of that class.
+	/// </summary>
+	public static void Send(string ClassName, string Method, string Arg)
+	{
+		Type TmpType = typeof(GameStarter).Assembly.GetType(ClassName) ?? throw new Exception("no class " + ClassName);
+		Component Target = UnityEngine.Object.FindObjectOfType(TmpType) as Component ?? throw new Exception("no live " + ClassName);
+		if(Arg == null)
+			Target.SendMessage(Method);
+		else if(int.TryParse(Arg, out int TmpInt))
+			Target.SendMessage(Method, TmpInt);
+		else
+			Target.SendMessage(Method, Arg);
+	}
+
+	/// <summary>
+	/// What the screen would show: the open popups and boxes, then the text of every visible label and
+	/// button.
+	/// </summary>
+	public static string Show()
+	{
+		System.Text.StringBuilder Sb = new System.Text.StringBuilder();
+		foreach(GameObject Go in Host.Objects().Where(o => o.activeInHierarchy))
+		{
+			foreach(MonoBehaviour Mb in Go.GetComponents<MonoBehaviour>())
+			{
+				string Name = Mb.GetType().Name;
+				if(Name.StartsWith("Popup_") || Name.StartsWith("MessageBox"))
+					Sb.AppendLine("[" + Name + "]");
+				else if(Mb is SpriteText Label && !Label.IsHidden() && !string.IsNullOrEmpty(Label.Text))
+					Sb.AppendLine(Go.name + ": " + Label.Text);
+				else if(Mb is UIButton Button && !Button.IsHidden() && !string.IsNullOrEmpty(Button.Text))
+					Sb.AppendLine(Go.name + " (button): " + Button.Text);
+			}
+		}
+		return Sb.ToString();
+	}
+}

@@ -1,0 +1,37 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test is a player with a fresh data folder; Launch starts the game as the example does.
+/// </summary>
+public abstract class GameTest : IDisposable
+{
+	protected readonly string DataPath = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+
+	protected void Launch()
+	{
+		Scenes.Launch(DataPath);
+		Host.Step();
+		Host.Step();
+	}
+
+	protected static T Find<T>() where T : UnityEngine.Object
+	{
+		return (T)UnityEngine.Object.FindObjectOfType(typeof(T));
+	}
+
+	protected static void Send(string ClassName, string Method, string Arg = null)
+	{
+		Program.Run(Arg == null ? new[] { "send", ClassName, Method } : new[] { "send", ClassName, Method, Arg });
+	}
+
+	public void Dispose()
+	{
+		if(Directory.Exists(DataPath))
+			Directory.Delete(DataPath, true);
+	}
+}
