@@ -9,8 +9,11 @@ public static class Scenes
 	public static void Register()
 	{
 		Host.RegisterScene("1_Preloading", BuildPreloading);
-		Host.RegisterScene("2_MainMenu", () => { });
-		Host.RegisterScene("3_Play", () => { });
+		Host.RegisterScene("2_MainMenu", MainMenuScene.Build);
+		Host.RegisterScene("3_Play", PlayScene.Build);
+		RankServer.Register();
+		MainMenuScene.RegisterPrefabs();
+		PlayScene.RegisterPrefabs();
 	}
 
 	/// <summary>
@@ -65,6 +68,17 @@ public static class Scenes
 		AManager TmpAManager = new GameObject("AManager").AddComponent<AManager>();
 		TmpAManager.TargetDevice = new Vector2(640, 960);
 		new GameObject("Mng_MessageBox").AddComponent<Mng_MessageBox>();
+		new GameObject("CNBillingManager").AddComponent<CNBillingManager>().platform = 1;
+		RankManager TmpRankManager = new GameObject("RankManager").AddComponent<RankManager>();
+		TmpRankManager.rank_filename = "RankList";
+		TmpRankManager.basic_rank = (TextAsset)Resources.Load("Data/BasicRank", typeof(TextAsset));
+		new GameObject("Mng_BGM").AddComponent<Mng_BGM>();
+		new GameObject("SaveCaller").AddComponent<SaveCaller>();
+		AnimationInPreloading TmpAnimation = new GameObject("AnimationInPreloading").AddComponent<AnimationInPreloading>();
+		TmpAnimation.BGSize = new Vector2(1280, 960);
+		TmpAnimation.AnimTimeOfBG = 3f;
+		TmpAnimation.MinSizeOfPiranha = 0.5f;
+		TmpAnimation.AnimTimeOfPiranha = 3f;
 		new GameObject("GameStarter").AddComponent<GameStarter>();
 	}
 }

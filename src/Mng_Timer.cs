@@ -78,6 +78,7 @@ public class Mng_Timer : MonoBehaviour
 	}
 	void CreateSpeedUp()
 	{
+		Instantiate(Resources.Load("Prefabs/Play/UI/Effect_SpeedUp"));
 	}
 	void ChangeBackGround()
 	{
