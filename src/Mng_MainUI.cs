@@ -361,6 +361,7 @@ public class Mng_MainUI : MonoBehaviour
                 FrequentFunction.PlayOneShotAudio("Audios/UI/GameStart");
                 Instantiate(Pf_CoinEffect, Btn_GameStart[0].transform.TransformPoint(0, 0, -10),
                     Quaternion.identity);
+                IsLoadingScene = true;
             }
             else
             {

@@ -29,7 +29,7 @@ public abstract class GameTest : IDisposable
 		Program.Run(Arg == null ? new[] { "send", ClassName, Method } : new[] { "send", ClassName, Method, Arg });
 	}
 
-	public void Dispose()
+	public virtual void Dispose()
 	{
 		if(Directory.Exists(DataPath))
 			Directory.Delete(DataPath, true);
