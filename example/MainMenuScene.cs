@@ -160,7 +160,10 @@ public static class MainMenuScene
 		Popup_Characters TmpPopup = Child<Popup_Characters>(Parent, "Popup_Characters");
 		TmpPopup.CharacterInfos = new Popup_CharactersInfo[3];
 		for(int i = 0; i < TmpPopup.CharacterInfos.Length; i++)
+		{
 			TmpPopup.CharacterInfos[i] = Child<Popup_CharactersInfo>(TmpPopup.transform, "CharacterInfo" + i);
+			TmpPopup.CharacterInfos[i].transform.localPosition = new Vector3((i - 1) * 200f, 0, 0);
+		}
 		return TmpPopup;
 	}
 
@@ -169,7 +172,10 @@ public static class MainMenuScene
 		Popup_Vehicles TmpPopup = Child<Popup_Vehicles>(Parent, "Popup_Vehicles");
 		TmpPopup.VehicleInfos = new Popup_VehiclesInfo[3];
 		for(int i = 0; i < TmpPopup.VehicleInfos.Length; i++)
+		{
 			TmpPopup.VehicleInfos[i] = Child<Popup_VehiclesInfo>(TmpPopup.transform, "VehicleInfo" + i);
+			TmpPopup.VehicleInfos[i].transform.localPosition = new Vector3((i - 1) * 200f, 0, 0);
+		}
 		return TmpPopup;
 	}
 
@@ -180,6 +186,7 @@ public static class MainMenuScene
 		for(int i = 0; i < TmpPopup.petSlots.Length; i++)
 		{
 			PetSlot TmpSlot = Child<PetSlot>(TmpPopup.transform, "PetSlot" + i);
+			TmpSlot.transform.localPosition = new Vector3((i % 3 - 1) * 150f, i / 3 * -150f, 0);
 			TmpSlot.PS_Pet = Anims(Child<PackedSprite>(TmpSlot.transform, "PS_Pet"), 20);
 			TmpSlot.PS_Class = Anims(Child<PackedSprite>(TmpSlot.transform, "PS_Class"), 4);
 			TmpPopup.petSlots[i] = TmpSlot;

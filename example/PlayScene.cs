@@ -209,6 +209,20 @@ public static class PlayScene
 		WeaponPrefabs();
 		PickupPrefabs();
 		UIPrefabs();
+		ResultPrefabs();
+	}
+
+	// The end of the round: the revival bomb that clears the area, and the weapon a level-up unlocks
+	// (one animation per weapon).
+	static void ResultPrefabs()
+	{
+		Host.RegisterPrefab("4_Play/Weapons/Weapon_RevivalBomb", Go =>
+		{
+			Go.tag = "WeaponBomb";
+			AddCollider(Go, 100f);
+		});
+		Host.RegisterPrefab("Prefabs/Etc/Popups/Popup_GetWeapon", Go =>
+			Go.GetComponent<Popup_GetWeapon>().PS_Weapons = AddSprite(Add<PackedSprite>("PS_Weapons", Go.transform).gameObject, 12, 0.5f));
 	}
 
 	// The characters, vehicles and pets: a root with the sprite on a child (two animations: idle, swim).
@@ -309,7 +323,7 @@ public static class PlayScene
 			int Count = 3 + i;
 			Host.RegisterPrefab("Prefabs/Play/Stars/StarPattern" + i, Go =>
 			{
-				StarPattern TmpPattern = Go.AddComponent<StarPattern>();
+				StarPattern TmpPattern = Go.GetComponent<StarPattern>();
 				TmpPattern.Tf_Parent = Child("Parent", Go.transform);
 				TmpPattern.Tf_Star = new Transform[Count];
 				for(int k = 0; k < Count; k++)

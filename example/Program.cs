@@ -1,5 +1,6 @@
 // The start: launches the game on the engine stand-in and reads typed commands, one a line.
-//   wait <seconds> | send <Class> <Method> [arg] | touch <x> <y> | release | key <KeyCode> | show | quit
+//   wait <seconds> | send <Class> <Method> [arg] | tap <[Parent/]Button> | touch <x> <y> | release |
+//   key <KeyCode> | type <text> | show | quit
 using System;
 using System.Linq;
 using UnityEngine;
@@ -42,6 +43,9 @@ public static class Program
 		case "send":
 			Send(Words[1], Words[2], Words.Length > 3 ? Words[3] : null);
 			break;
+		case "tap":
+			Tap(Words[1]);
+			break;
 		case "touch":
 			Host.SetTouch(new Vector2(float.Parse(Words[1]), float.Parse(Words[2])));
 			break;
@@ -50,6 +54,9 @@ public static class Program
 			break;
 		case "key":
 			Host.PressKey(Enum.Parse<KeyCode>(Words[1]));
+			break;
+		case "type":
+			((UITextField)UnityEngine.Object.FindObjectOfType(typeof(UITextField))).Text = string.Join(" ", Words, 1, Words.Length - 1);
 			break;
 		case "show":
 			Console.Write(Show());
@@ -81,6 +88,22 @@ public static class Program
 	}
 
 	/// <summary>
+	/// A tap on an EZ GUI control (named "Name" or "Parent/Name") that the game handles through the
+	/// delegates it gave the control; a disabled control takes no tap.
+	/// </summary>
+	public static void Tap(string Path)
+	{
+		AutoSpriteControlBase Control = Host.Objects().Where(o => o.activeInHierarchy && (o.name == Path || (o.transform.parent != null && o.transform.parent.name + "/" + o.name == Path)))
+			.Select(o => o.GetComponent<AutoSpriteControlBase>()).FirstOrDefault(c => c != null) ?? throw new Exception("no control " + Path);
+		if(Control is UIButton Button && Button.controlState == UIButton.CONTROL_STATE.DISABLED)
+			return;
+		POINTER_INFO Pointer = new POINTER_INFO();
+		Pointer.evt = POINTER_INFO.INPUT_EVENT.TAP;
+		Control.inputDelegate?.Invoke(ref Pointer);
+		Control.changeDelegate?.Invoke(Control);
+	}
+
+	/// <summary>
 	/// What the screen would show: the open popups and boxes, then the text of every visible label and
 	/// button.
 	/// </summary>
@@ -92,11 +115,11 @@ public static class Program
 			foreach(MonoBehaviour Mb in Go.GetComponents<MonoBehaviour>())
 			{
 				string Name = Mb.GetType().Name;
-				if(Name.StartsWith("Popup_") || Name.StartsWith("MessageBox"))
+				if(Name.StartsWith("Popup_") || Name.StartsWith("MessageBox") || Name == "Cartoon")
 					Sb.AppendLine("[" + Name + "]");
 				else if(Mb is SpriteText Label && !Label.IsHidden() && !string.IsNullOrEmpty(Label.Text))
 					Sb.AppendLine(Go.name + ": " + Label.Text);
-				else if(Mb is UIButton Button && !Button.IsHidden() && !string.IsNullOrEmpty(Button.Text))
+				else if(Mb is AutoSpriteControlBase Button && !Button.IsHidden() && !string.IsNullOrEmpty(Button.Text))
 					Sb.AppendLine(Go.name + " (button): " + Button.Text);
 			}
 		}

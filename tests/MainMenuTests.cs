@@ -38,7 +38,7 @@ public class MainMenuTests : GameTest
 		Assert.NotNull(Find<Mng_MainUI>());
 		Send("MessageBox_InsertID", "Click_BtnOK");
 		Assert.Equal("", GameData.user.ID);
-		Find<MessageBox_InsertID>().TF_ID.Text = "Nemo";
+		Program.Run(new[] { "type", "Nemo" });
 		Send("MessageBox_InsertID", "Click_BtnOK");
 
 		Assert.Null(Find<MessageBox_InsertID>());
