@@ -216,11 +216,7 @@ public static class PlayScene
 	// (one animation per weapon).
 	static void ResultPrefabs()
 	{
-		Host.RegisterPrefab("4_Play/Weapons/Weapon_RevivalBomb", Go =>
-		{
-			Go.tag = "WeaponBomb";
-			AddCollider(Go, 100f);
-		});
+		WeaponPrefab("Weapon_RevivalBomb", "WeaponBomb", 150f);
 		Host.RegisterPrefab("Prefabs/Etc/Popups/Popup_GetWeapon", Go =>
 			Go.GetComponent<Popup_GetWeapon>().PS_Weapons = AddSprite(Add<PackedSprite>("PS_Weapons", Go.transform).gameObject, 12, 0.5f));
 	}
@@ -276,8 +272,50 @@ public static class PlayScene
 				TmpEnemy.AddDestroyScore = true;
 				AddSprite(Go, 2, 0.5f);
 				AddCollider(Go, 20f);
+				SpecialEnemySettings(TmpEnemy);
 			});
 		}
+		// The particles of a hit or a dying enemy, of a hit on the player, and the sniper's aim line go
+		// after their time.
+		foreach(string Path in new[] { "Prefabs/Play/Particles/BlackAsh", "Prefabs/Play/Particles/HitWhite", "Prefabs/Play/Particles/Electricity",
+			"Prefabs/Play/Particles/IcePowder", "Prefabs/Play/Particles/Pt_Damaged", "Prefabs/Play/Effects/SniperBomb", "Prefabs/Play/UI/Laser" })
+			Host.RegisterPrefab(Path, Go => Go.AddComponent<ReserveDestroy>().DestroyTime = 1f);
+		// The texts that rise over the player, as the damage text does.
+		Host.RegisterPrefab("Prefabs/Play/UI/TextAvoid", Go => Go.AddComponent<DamageEffect>());
+		Host.RegisterPrefab("Prefabs/Play/UI/TextCritical", Go => Go.AddComponent<DamageEffect>());
+	}
+
+	// What a special enemy's prefab holds beyond the common parts: its own speed and timings, and the
+	// missiles it fires.
+	static void SpecialEnemySettings(SpecialEnemyParent TmpEnemy)
+	{
+		if(TmpEnemy is Enemy007 TmpEnemy007)
+		{
+			TmpEnemy007.Speed = 80f;
+			TmpEnemy007.IntervalTimeFire = 1.5f;
+			TmpEnemy007.Pf_Enemy007Mini = (GameObject)Resources.Load("Prefabs/Play/Enemies/Enemy007Mini");
+		}
+		else if(TmpEnemy is EnemyBomb TmpBomb)
+			TmpBomb.Pf_MissileBombMini = (GameObject)Resources.Load("Prefabs/Play/Enemies/EnemyBombMini");
+		else if(TmpEnemy is EnemyScatter TmpScatter)
+		{
+			TmpScatter.Speed = 60f;
+			TmpScatter.RotationSpeed = 120f;
+			TmpScatter.IntervalTimeFire = 0.3f;
+			TmpScatter.Pf_MissileScatterMini = (GameObject)Resources.Load("Prefabs/Play/Enemies/EnemyScatterMini");
+		}
+		else if(TmpEnemy is EnemyCushion TmpCushion)
+		{
+			TmpCushion.rotspeed = 360f;
+			TmpCushion.CountOfCushion = 3;
+		}
+		else if(TmpEnemy is EnemyGuided TmpGuided)
+		{
+			TmpGuided.TimeToLive = 6f;
+			TmpGuided.RotationDamping = 2f;
+		}
+		else if(TmpEnemy is EnemySniper)
+			TmpEnemy.Speed = 1000f;
 	}
 
 	// The weapon icons carry the weapon they give.
@@ -295,8 +333,72 @@ public static class PlayScene
 			});
 		}
 		Host.RegisterPrefab("Prefabs/Play/WeaponIcons/WeaponBling", Go => AddSprite(Go, 1, 0.5f));
-		// The electricity's two beams, one across and one up.
-		Host.RegisterPrefab("4_Play/Weapons/Weapon_Electricity", Go => Go.GetComponent<Weapon_Electricity>().Tf_Electricity = new Transform[2]);
+		// Each weapon's trigger, tagged for the enemies to tell the weapons apart.
+		WeaponPrefab("Weapon_Bomb", "WeaponBomb", 150f);
+		WeaponPrefab("Weapon_SuicideBomb", "WeaponBomb", 150f);
+		WeaponPrefab("Weapon_Ice", "WeaponIce", 150f);
+		WeaponPrefab("Weapon_Fire", "WeaponFire", 80f);
+		WeaponPrefab("Weapon_Whirlpool", "WeaponWhirlpool", 0f);
+		WeaponPrefab("Weapon_Tornado", "WeaponTornado", 60f, Go =>
+		{
+			Go.GetComponent<Weapon_Tornado>().MovingSpeed = 300f;
+			Go.GetComponent<Weapon_Tornado>().RotateSpeed = 720f;
+		});
+		WeaponPrefab("Weapon_Shark", "WeaponShark", 40f, Go =>
+		{
+			Go.GetComponent<Weapon_Shark>().Speed = 500f;
+			Go.GetComponent<Weapon_Shark>().CountOfCushion = 2;
+		});
+		WeaponPrefab("Weapon_Powershot", "WeaponPowerShot", 40f, Go => Go.GetComponent<Weapon_Powershot>().Speed = 600f);
+		WeaponPrefab("Weapon_Bullet", "WeaponHarpoon", 10f, Go => Go.GetComponent<Weapon_Bullet>().Speed = 900f);
+		WeaponPrefab("Weapon_PowershotCreator", null, 0f, Go =>
+		{
+			Go.GetComponent<Weapon_PowershotCreator>().FillingSpeed = 0.5f;
+			Go.GetComponent<Weapon_PowershotCreator>().Pf_PowerShot = (GameObject)Resources.Load("4_Play/Weapons/Weapon_Powershot");
+		});
+		WeaponPrefab("Weapon_Suicide", null, 0f, Go => Go.GetComponent<Weapon_Suicide>().Pf_SuicideBomb = (GameObject)Resources.Load("4_Play/Weapons/Weapon_SuicideBomb"));
+		WeaponPrefab("Weapon_Harpoon", null, 0f, Go => Go.GetComponent<Weapon_Harpoon>().Pf_Bullet = (GameObject)Resources.Load("4_Play/Weapons/Weapon_Bullet"));
+		WeaponPrefab("Weapon_Timer", null, 0f, Go =>
+		{
+			Go.GetComponent<Weapon_Timer>().TimeOfFadeOut = 1f;
+			Go.GetComponent<Weapon_Timer>().SpeedOfEnlarge = 2f;
+		});
+		// The laser's trigger turns on a child.
+		WeaponPrefab("Weapon_Laser", null, 0f, Go =>
+		{
+			Weapon_Laser TmpLaser = Go.GetComponent<Weapon_Laser>();
+			TmpLaser.Tf_Collider = Child("Collider", Go.transform);
+			TmpLaser.Tf_Collider.gameObject.tag = "WeaponLaser";
+			AddCollider(TmpLaser.Tf_Collider.gameObject, 150f);
+		});
+		// The electricity is a bar across the field between its two ends; its box collider is a row
+		// of spheres here.
+		WeaponPrefab("Weapon_Electricity", null, 0f, Go =>
+		{
+			Go.GetComponent<Weapon_Electricity>().Tf_Electricity = new Transform[2];
+			for(int i = -5; i <= 5; i++)
+			{
+				Transform TmpTf = Child("Collider", Go.transform);
+				TmpTf.localPosition = new Vector3(0f, i * 100f, 0f);
+				TmpTf.gameObject.tag = "WeaponElectricity";
+				AddCollider(TmpTf.gameObject, 50f);
+			}
+		});
+	}
+
+	// A weapon prefab: its script (found by name), its trigger with the tag (none when Tag is null,
+	// radius 0: no collider) and the settings the prefab holds.
+	static void WeaponPrefab(string Name, string Tag, float Radius, System.Action<GameObject> Settings = null)
+	{
+		Host.RegisterPrefab("4_Play/Weapons/" + Name, Go =>
+		{
+			if(Tag != null)
+				Go.tag = Tag;
+			if(Radius > 0f)
+				AddCollider(Go, Radius);
+			if(Settings != null)
+				Settings(Go);
+		});
 	}
 
 	// Stars (told apart by tag) and their patterns, the stars that fly to the gauge.
@@ -353,6 +455,27 @@ public static class PlayScene
 			AddCollider(TmpFever.Tf_Collider.gameObject, 80f);
 			TmpFever.PS_FeverBGEffect = new PackedSprite[2];
 		});
+		// The fever's cut-in of the character, and the combo tier notices.
+		for(int i = 0; i < 3; i++)
+		{
+			Host.RegisterPrefab("Prefabs/Play/CutIn/CutIn_Fever_Character" + i, Go =>
+			{
+				CutInFever TmpCutIn = Go.AddComponent<CutInFever>();
+				TmpCutIn.FadeTime = 0.3f;
+				TmpCutIn.MovingTime = 0.5f;
+			});
+		}
+		for(int i = 0; i < 10; i++)
+		{
+			int Index = i;
+			Host.RegisterPrefab("Prefabs/Play/UI/ComboState" + i, Go =>
+			{
+				NoticeFever TmpNotice = Go.AddComponent<NoticeFever>();
+				TmpNotice.Index = Index;
+				TmpNotice.AnimSpeed = 4f;
+				TmpNotice.LargeRate = 2f;
+			});
+		}
 		Host.RegisterPrefab("Prefabs/Play/UI/Navigation", Go => AddSprite(Go.GetComponent<Navigation>().gameObject, 12, 0.5f));
 		Host.RegisterPrefab("Prefabs/Play/UI/Alert", Go => Go.GetComponent<Alert>().LastTime = 1f);
 		Host.RegisterPrefab("Prefabs/Play/Effects/IceCube", Go => AddSprite(Go, 1, 0.5f));

@@ -120,7 +120,7 @@ public static class Program
 				else if(Mb is SpriteText Label && !Label.IsHidden() && !string.IsNullOrEmpty(Label.Text))
 					Sb.AppendLine(Go.name + ": " + Label.Text);
 				else if(Mb is AutoSpriteControlBase Button && !Button.IsHidden() && !string.IsNullOrEmpty(Button.Text))
-					Sb.AppendLine(Go.name + " (button): " + Button.Text);
+					Sb.AppendLine(Go.name + (Button is UIButton ? " (button): " : ": ") + Button.Text);
 			}
 		}
 		return Sb.ToString();

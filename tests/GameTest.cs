@@ -19,6 +19,22 @@ public abstract class GameTest : IDisposable
 		Host.Step();
 	}
 
+	/// <summary>
+	/// A returning player who has seen the comic, has an ID, logged in today and had every bonus.
+	/// </summary>
+	protected void LaunchAsPlayer(Action Change = null)
+	{
+		Launch();
+		PlayerPrefs.SetInt("Cartoon", 1);
+		GameData.user.ID = "Nemo";
+		GameData.user.BonusCount.set(10);
+		GameData.SetLastLoginDate();
+		if(Change != null)
+			Change();
+		GameData.SaveGameData();
+		Launch();
+	}
+
 	protected static T Find<T>() where T : UnityEngine.Object
 	{
 		return (T)UnityEngine.Object.FindObjectOfType(typeof(T));

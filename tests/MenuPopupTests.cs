@@ -5,22 +5,6 @@ using Xunit;
 
 public class MenuPopupTests : GameTest
 {
-	/// <summary>
-	/// A returning player who has seen the comic, has an ID, logged in today and had every bonus.
-	/// </summary>
-	void LaunchAsPlayer(Action Change = null)
-	{
-		Launch();
-		PlayerPrefs.SetInt("Cartoon", 1);
-		GameData.user.ID = "Nemo";
-		GameData.user.BonusCount.set(10);
-		GameData.SetLastLoginDate();
-		if(Change != null)
-			Change();
-		GameData.SaveGameData();
-		Launch();
-	}
-
 	static string Text(string Key, params object[] Args)
 	{
 		return string.Format(Localization.instance.Get(Key), Args);

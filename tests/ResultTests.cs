@@ -47,14 +47,16 @@ public class ResultTests : GameTest
 		});
 
 		// The vehicle's free revival: full health and a bomb that clears the area.
-		EnemyNormal Enemy = Find<EnemyNormal>();
-		Enemy.transform.position = Player.TfMy.position + new Vector3(80, 0, 0);
+		Object[] Enemies = Object.FindObjectsOfType(typeof(EnemyNormal));
+		for(int i = 0; i < 3; i++)
+			((EnemyNormal)Enemies[i]).transform.position = Player.TfMy.position + new Vector3(i == 0 ? 80 : -80, i == 2 ? 80 : -80, 0);
 		Die();
 		Assert.Equal(1f, PlayerHealth.instance.GetCurrentHealth());
 		Assert.Equal(GameState.Play, GameManager.gameState);
 		Assert.NotNull(Find<Weapon_RevivalBomb>());
+		Host.Run(0.4f);
+		Assert.True(Enemies[0] == null && Enemies[1] == null && Enemies[2] == null);
 		Host.Run(2);
-		Assert.True(Enemy == null);
 
 		// Then the ending items; the baton offers only the other owned character.
 		Die();
