@@ -53,6 +53,7 @@ public static class PlayScene
 		AddCollider(TmpAttack.gameObject, 1f);
 
 		ExpandedColliderOfPlayer TmpExpanded = Add<ExpandedColliderOfPlayer>("ExpandedCollider", TmpPlayerGO.transform);
+		TmpExpanded.gameObject.tag = "PlayerLarge";
 		TmpExpanded.gameObject.AddComponent<AudioSource>();
 		AddCollider(TmpExpanded.gameObject, 60f);
 		TmpExpanded.Pf_StarUI = new GameObject[3];
