@@ -35,6 +35,14 @@ public abstract class GameTest : IDisposable
 		Launch();
 	}
 
+	/// <summary>
+	/// The localized text of the key, with its places filled where values are given.
+	/// </summary>
+	protected static string Text(string Key, params object[] Args)
+	{
+		return Args.Length == 0 ? Localization.instance.Get(Key) : string.Format(Localization.instance.Get(Key), Args);
+	}
+
 	protected static T Find<T>() where T : UnityEngine.Object
 	{
 		return (T)UnityEngine.Object.FindObjectOfType(typeof(T));

@@ -3,11 +3,6 @@ using Xunit;
 
 public class MarketTests : GameTest
 {
-	static string Text(string Key)
-	{
-		return Localization.instance.Get(Key);
-	}
-
 	void OpenMarket()
 	{
 		Launch();

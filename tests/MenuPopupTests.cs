@@ -5,11 +5,6 @@ using Xunit;
 
 public class MenuPopupTests : GameTest
 {
-	static string Text(string Key, params object[] Args)
-	{
-		return string.Format(Localization.instance.Get(Key), Args);
-	}
-
 	[Theory]
 	[InlineData("Characters")]
 	[InlineData("Vehicles")]
@@ -167,6 +162,8 @@ public class MenuPopupTests : GameTest
 		Assert.Equal(30, GameData.user.Cash.get());
 		Assert.Contains("Lbl_Gold: 3,500", Program.Show());
 
+		Send("Mng_Popup", "ShowPopupWallet", "1");
+		Assert.Equal(Text("Money", 6) + "  ", Wallet.Lbl_ItemPrice[0].Text);
 		Send("Mng_Popup", "ShowPopupWallet", "2");
 		Assert.Equal("30", Wallet.Lbl_ItemPrice[0].Text);
 		Send("Popup_Wallet", "Click_Btn0");
