@@ -163,6 +163,10 @@ public static class MainMenuScene
 		{
 			TmpPopup.CharacterInfos[i] = Child<Popup_CharactersInfo>(TmpPopup.transform, "CharacterInfo" + i);
 			TmpPopup.CharacterInfos[i].transform.localPosition = new Vector3((i - 1) * 200f, 0, 0);
+			// The price label sits on the price panel that an owned one hides.
+			TmpPopup.CharacterInfos[i].GO_Price = new GameObject("GO_Price");
+			TmpPopup.CharacterInfos[i].GO_Price.transform.SetParent(TmpPopup.CharacterInfos[i].transform, false);
+			TmpPopup.CharacterInfos[i].Lbl_Price = Child<SpriteText>(TmpPopup.CharacterInfos[i].GO_Price.transform, "Lbl_Price");
 		}
 		return TmpPopup;
 	}
@@ -175,6 +179,10 @@ public static class MainMenuScene
 		{
 			TmpPopup.VehicleInfos[i] = Child<Popup_VehiclesInfo>(TmpPopup.transform, "VehicleInfo" + i);
 			TmpPopup.VehicleInfos[i].transform.localPosition = new Vector3((i - 1) * 200f, 0, 0);
+			// The price label sits on the price panel that an owned one hides.
+			TmpPopup.VehicleInfos[i].GO_Price = new GameObject("GO_Price");
+			TmpPopup.VehicleInfos[i].GO_Price.transform.SetParent(TmpPopup.VehicleInfos[i].transform, false);
+			TmpPopup.VehicleInfos[i].Lbl_Price = Child<SpriteText>(TmpPopup.VehicleInfos[i].GO_Price.transform, "Lbl_Price");
 		}
 		return TmpPopup;
 	}

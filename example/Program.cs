@@ -115,7 +115,7 @@ public static class Program
 			foreach(MonoBehaviour Mb in Go.GetComponents<MonoBehaviour>())
 			{
 				string Name = Mb.GetType().Name;
-				if(Name.StartsWith("Popup_") || Name.StartsWith("MessageBox") || Name == "Cartoon")
+				if((Name.StartsWith("Popup_") && !(Mb is Popup_CharactersInfo || Mb is Popup_VehiclesInfo)) || Name.StartsWith("MessageBox") || Name == "Cartoon")
 					Sb.AppendLine("[" + Name + "]");
 				else if(Mb is SpriteText Label && !Label.IsHidden() && !string.IsNullOrEmpty(Label.Text))
 					Sb.AppendLine(Go.name + ": " + Label.Text);
