@@ -163,10 +163,7 @@ public static class MainMenuScene
 		{
 			TmpPopup.CharacterInfos[i] = Child<Popup_CharactersInfo>(TmpPopup.transform, "CharacterInfo" + i);
 			TmpPopup.CharacterInfos[i].transform.localPosition = new Vector3((i - 1) * 200f, 0, 0);
-			// The price label sits on the price panel that an owned one hides.
-			TmpPopup.CharacterInfos[i].GO_Price = new GameObject("GO_Price");
-			TmpPopup.CharacterInfos[i].GO_Price.transform.SetParent(TmpPopup.CharacterInfos[i].transform, false);
-			TmpPopup.CharacterInfos[i].Lbl_Price = Child<SpriteText>(TmpPopup.CharacterInfos[i].GO_Price.transform, "Lbl_Price");
+			PricePanel(TmpPopup.CharacterInfos[i].transform, out TmpPopup.CharacterInfos[i].GO_Price, out TmpPopup.CharacterInfos[i].Lbl_Price);
 		}
 		return TmpPopup;
 	}
@@ -179,12 +176,18 @@ public static class MainMenuScene
 		{
 			TmpPopup.VehicleInfos[i] = Child<Popup_VehiclesInfo>(TmpPopup.transform, "VehicleInfo" + i);
 			TmpPopup.VehicleInfos[i].transform.localPosition = new Vector3((i - 1) * 200f, 0, 0);
-			// The price label sits on the price panel that an owned one hides.
-			TmpPopup.VehicleInfos[i].GO_Price = new GameObject("GO_Price");
-			TmpPopup.VehicleInfos[i].GO_Price.transform.SetParent(TmpPopup.VehicleInfos[i].transform, false);
-			TmpPopup.VehicleInfos[i].Lbl_Price = Child<SpriteText>(TmpPopup.VehicleInfos[i].GO_Price.transform, "Lbl_Price");
+			PricePanel(TmpPopup.VehicleInfos[i].transform, out TmpPopup.VehicleInfos[i].GO_Price, out TmpPopup.VehicleInfos[i].Lbl_Price);
 		}
 		return TmpPopup;
+	}
+
+	/// <summary>
+	/// A character's or vehicle's price label sits on the price panel that an owned one hides.
+	/// </summary>
+	static void PricePanel(Transform Info, out GameObject GO_Price, out SpriteText Lbl_Price)
+	{
+		GO_Price = Child<Transform>(Info, "GO_Price").gameObject;
+		Lbl_Price = Child<SpriteText>(GO_Price.transform, "Lbl_Price");
 	}
 
 	static PopupParent BuildPopupPets(Transform Parent)
