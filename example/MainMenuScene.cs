@@ -18,6 +18,11 @@ public static class MainMenuScene
 		TmpMngPopup.popupPetInfo = BuildPopupPetInfo(TmpMngPopup.transform);
 		TmpMngPopup.popupRecords = BuildPopupRecord(TmpMngPopup.transform);
 		TmpMngPopup.popupSetting = BuildPopupSetting(TmpMngPopup.transform);
+		// The main menu's buttons that open the popups (the wallet's pass its tab), and the free-coin
+		// offer.
+		Scenes.Buttons(TmpMngPopup, TmpMainUI.MngMainMenu.transform, "ShowPopupCharacters", "ShowPopupVehicles", "ShowPopupPets", "ShowPopupWallet",
+			"ShowPopupRecords", "ShowPopupSetting");
+		TmpMainUI.GO_CoinFree = Scenes.Button(TmpMngPopup, "ShowPopupCoin", TmpMainUI.transform, "GO_CoinFree").gameObject;
 	}
 
 	public static void RegisterPrefabs()
@@ -25,12 +30,14 @@ public static class MainMenuScene
 		Host.RegisterPrefab("2_MainMenu/Cartoon", go =>
 		{
 			go.GetComponent<Cartoon>().GO_Toon = new GameObject[10];
+			Scenes.Buttons(go.GetComponent<Cartoon>(), null, "Click_Btn");
 		});
 		Host.RegisterPrefab("Prefabs/Etc/Popups/Popup_GetBonus", go =>
 		{
 			Popup_GetBonus TmpPopup = go.GetComponent<Popup_GetBonus>();
 			TmpPopup.PS_Items = Child<PackedSprite>(go.transform, "PS_Items");
 			Anims(TmpPopup.PS_Items, 11);
+			Scenes.Buttons(TmpPopup, null, "Click_BtnClose");
 		});
 		Host.RegisterPrefab("Prefabs/Etc/Popups/Popup_HatchEgg", go =>
 		{
@@ -39,6 +46,7 @@ public static class MainMenuScene
 			for(int i = 0; i < TmpPopup.PS_Eggs.Length; i++)
 				TmpPopup.PS_Eggs[i] = Anims(Child<PackedSprite>(go.transform, "PS_Egg" + i), 4);
 			TmpPopup.PS_Class = Anims(Child<PackedSprite>(go.transform, "PS_Class"), 4);
+			TmpPopup.Btn_Ok = Scenes.Button(TmpPopup, "ClosePopup", null, "Btn_Ok");
 			TmpPopup.Angle = 20f;
 			TmpPopup.timeblingFade = 0.5f;
 			TmpPopup.timepetFdade = 0.5f;
@@ -69,9 +77,12 @@ public static class MainMenuScene
 		Mng_MainMenu TmpMainMenu = Child<Mng_MainMenu>(MainUI.transform, "Mng_MainMenu");
 		MainUI.Lbl_Gold[0] = Child<SpriteText>(TmpMainMenu.transform, "Lbl_Gold");
 		MainUI.Lbl_Cash[0] = Child<SpriteText>(TmpMainMenu.transform, "Lbl_Cash");
-		MainUI.Btn_GameStart[0] = Child<UIButton>(TmpMainMenu.transform, "Btn_GameStart");
+		MainUI.Btn_GameStart[0] = Scenes.Button(MainUI, "GameStart", TmpMainMenu.transform, "Btn_GameStart");
 		MainUI.PS_GameStart[0] = Anims(Child<PackedSprite>(TmpMainMenu.transform, "PS_GameStart"), 2);
 		MainUI.Lbl_PricePetSlot = Child<SpriteText>(TmpMainMenu.transform, "Lbl_PricePetSlot");
+		TmpMainMenu.Btn_PurchasePetSlot = Scenes.Button(MainUI, "Click_BtnPurchasePetSlot", TmpMainMenu.transform, "Btn_PurchasePetSlot").gameObject;
+		Scenes.Buttons(MainUI, TmpMainMenu.transform, "ShowMarket");
+		Scenes.Buttons(TmpMainMenu, null, "Click_BtnQnA", "Click_BtnOtherGames", "Click_BtnQuitGame");
 		TmpMainMenu.PS_CharactersIcon = Anims(Child<PackedSprite>(TmpMainMenu.transform, "PS_CharactersIcon"), 3);
 		TmpMainMenu.PS_VehiclesIcon = Anims(Child<PackedSprite>(TmpMainMenu.transform, "PS_VehiclesIcon"), 3);
 		BuildRank(TmpMainMenu.transform);
@@ -84,7 +95,11 @@ public static class MainMenuScene
 		MainUI.Lbl_Gold[1] = Child<SpriteText>(TmpMarket.transform, "Lbl_Gold");
 		MainUI.Lbl_Cash[1] = Child<SpriteText>(TmpMarket.transform, "Lbl_Cash");
 		MainUI.Lbl_CoinInMarket = Child<SpriteText>(TmpMarket.transform, "Lbl_CoinInMarket");
-		MainUI.Btn_GameStart[1] = Child<UIButton>(TmpMarket.transform, "Btn_GameStart");
+		MainUI.Btn_GameStart[1] = Scenes.Button(MainUI, "GameStart", TmpMarket.transform, "Btn_GameStart");
+		Scenes.Buttons(MainUI, TmpMarket.transform, "Click_BtnShowMainMenu");
+		TmpMarket.RBtn_Market = Scenes.Button<UIRadioBtn>(TmpMarket, "ShowMarket", null, "RBtn_Market");
+		TmpMarket.RBtn_Laboratory = Scenes.Button<UIRadioBtn>(TmpMarket, "ShowLaboratory", null, "RBtn_Laboratory");
+		TmpMarket.Btn_Purchase = Scenes.Button(TmpMarket, "Click_BtnPurchase", null, "Btn_Purchase");
 		MainUI.PS_GameStart[1] = Anims(Child<PackedSprite>(TmpMarket.transform, "PS_GameStart"), 2);
 
 		TmpMarket.GO_Market = new GameObject("GO_Market");
@@ -97,7 +112,7 @@ public static class MainMenuScene
 		// Items 0-8 (7 and 8 the permanent ones), the item counts, the two permanent items' icons.
 		TmpMarket.Tf_BtnItems = new Transform[9];
 		for(int i = 0; i < TmpMarket.Tf_BtnItems.Length; i++)
-			TmpMarket.Tf_BtnItems[i] = Child<Transform>(TmpTfMarket, "Btn_Item" + i);
+			TmpMarket.Tf_BtnItems[i] = Scenes.Button(TmpMarket, "Click_BtnItem" + i, TmpTfMarket, "Btn_Item" + i).transform;
 		for(int i = 0; i < TmpMarket.Lbl_ItemCount.Length; i++)
 			TmpMarket.Lbl_ItemCount[i] = Child<SpriteText>(TmpMarket.Tf_BtnItems[i], "Lbl_ItemCount");
 		TmpMarket.PS_ItemLockedIcon = new PackedSprite[2];
@@ -109,14 +124,14 @@ public static class MainMenuScene
 		}
 		for(int i = 0; i < TmpMarket.Tf_BtnAbilities.Length; i++)
 		{
-			TmpMarket.Tf_BtnAbilities[i] = Child<Transform>(TmpTfMarket, "Btn_Ability" + i);
+			TmpMarket.Tf_BtnAbilities[i] = Scenes.Button(TmpMarket, "Click_BtnAbility" + i, TmpTfMarket, "Btn_Ability" + i).transform;
 			TmpMarket.Lbl_LevelOfAbility[i] = Child<SpriteText>(TmpMarket.Tf_BtnAbilities[i], "Lbl_LevelOfAbility");
 		}
 		TmpMarket.Lbl_RandomItem = Child<SpriteText>(TmpTfMarket, "Lbl_RandomItem");
 
 		for(int i = 0; i < TmpMarket.Tf_BtnWeapons.Length; i++)
 		{
-			TmpMarket.Tf_BtnWeapons[i] = Child<Transform>(TmpTfLaboratory, "Btn_Weapon" + i);
+			TmpMarket.Tf_BtnWeapons[i] = Scenes.Button(TmpMarket, "Click_BtnWeapon" + i, TmpTfLaboratory, "Btn_Weapon" + i).transform;
 			TmpMarket.Prg_LevelOfWeapon[i] = Child<UIProgressBar>(TmpMarket.Tf_BtnWeapons[i], "Prg_LevelOfWeapon");
 			TmpMarket.PS_WeaponLockedIcon[i] = Child<PackedSprite>(TmpMarket.Tf_BtnWeapons[i], "PS_WeaponLockedIcon");
 			TmpMarket.PS_WeaponLockedBG[i] = Child<PackedSprite>(TmpMarket.Tf_BtnWeapons[i], "PS_WeaponLockedBG");
@@ -146,12 +161,13 @@ public static class MainMenuScene
 		TmpPopup.Lbl_ItemPrice = new SpriteText[6];
 		for(int i = 0; i < 6; i++)
 		{
-			Transform TmpSlot = Child<Transform>(TmpPopup.transform, "Btn" + i);
+			Transform TmpSlot = Scenes.Button(TmpPopup, "Click_Btn" + i, null, "Btn" + i).transform;
 			TmpPopup.PS_Icon[i] = Anims(Child<PackedSprite>(TmpSlot, "PS_Icon"), 3);
 			TmpPopup.PS_PriceIcon[i] = Child<PackedSprite>(TmpSlot, "PS_PriceIcon");
 			TmpPopup.Lbl_ItemQuantity[i] = Child<SpriteText>(TmpSlot, "Lbl_ItemQuantity");
 			TmpPopup.Lbl_ItemPrice[i] = Child<SpriteText>(TmpSlot, "Lbl_ItemPrice");
 		}
+		Scenes.Buttons(TmpPopup, null, "ClosePopup");
 		return TmpPopup;
 	}
 
@@ -164,7 +180,9 @@ public static class MainMenuScene
 			TmpPopup.CharacterInfos[i] = Child<Popup_CharactersInfo>(TmpPopup.transform, "CharacterInfo" + i);
 			TmpPopup.CharacterInfos[i].transform.localPosition = new Vector3((i - 1) * 200f, 0, 0);
 			PricePanel(TmpPopup.CharacterInfos[i].transform, out TmpPopup.CharacterInfos[i].GO_Price, out TmpPopup.CharacterInfos[i].Lbl_Price);
+			Scenes.Button(TmpPopup, "Click_BtnSelect" + i, TmpPopup.CharacterInfos[i].transform, "Btn_Select");
 		}
+		Scenes.Buttons(TmpPopup, null, "Click_BtnClose");
 		return TmpPopup;
 	}
 
@@ -177,7 +195,9 @@ public static class MainMenuScene
 			TmpPopup.VehicleInfos[i] = Child<Popup_VehiclesInfo>(TmpPopup.transform, "VehicleInfo" + i);
 			TmpPopup.VehicleInfos[i].transform.localPosition = new Vector3((i - 1) * 200f, 0, 0);
 			PricePanel(TmpPopup.VehicleInfos[i].transform, out TmpPopup.VehicleInfos[i].GO_Price, out TmpPopup.VehicleInfos[i].Lbl_Price);
+			Scenes.Button(TmpPopup, "Click_BtnSelect" + i, TmpPopup.VehicleInfos[i].transform, "Btn_Select");
 		}
+		Scenes.Buttons(TmpPopup, null, "Click_BtnClose");
 		return TmpPopup;
 	}
 
@@ -202,6 +222,10 @@ public static class MainMenuScene
 			TmpSlot.PS_Class = Anims(Child<PackedSprite>(TmpSlot.transform, "PS_Class"), 4);
 			TmpPopup.petSlots[i] = TmpSlot;
 		}
+		TmpPopup.Btn_ArrowLeft = Scenes.Button(TmpPopup, "Click_BtnArrowLeft", null, "Btn_ArrowLeft");
+		TmpPopup.Btn_ArrowRight = Scenes.Button(TmpPopup, "Click_BtnArrowRight", null, "Btn_ArrowRight");
+		// The popup has no close of its own: its close button hides it.
+		Scenes.Buttons(TmpPopup, null, "Click_BtnPurchaseEgg0", "Click_BtnPurchaseEgg1", "HidePopup");
 		TmpPopup.Pf_PopupPetInfo = (Popup_PetInfo)Resources.Load("Prefabs/Etc/Popups/Popup_PetInfo", typeof(Popup_PetInfo));
 		return TmpPopup;
 	}
@@ -210,6 +234,14 @@ public static class MainMenuScene
 	{
 		Popup_PetInfo TmpPopup = Child<Popup_PetInfo>(Parent, "Popup_PetInfo");
 		TmpPopup.PS_Class = Anims(Child<PackedSprite>(TmpPopup.transform, "PS_Class"), 4);
+		// A pet not chosen gets the buttons of the two slots (the second shows with the second slot),
+		// a chosen one the release.
+		TmpPopup.Popup_Unequiped = Child<Transform>(TmpPopup.transform, "Popup_Unequiped").gameObject;
+		TmpPopup.Popup_Equiped = Child<Transform>(TmpPopup.transform, "Popup_Equiped").gameObject;
+		Scenes.Buttons(TmpPopup, TmpPopup.Popup_Unequiped.transform, "Click_BtnSlot1");
+		TmpPopup.Btn_PetSlot1 = Scenes.Button(TmpPopup, "Click_BtnSlot2", TmpPopup.Popup_Unequiped.transform, "Btn_PetSlot1");
+		Scenes.Buttons(TmpPopup, TmpPopup.Popup_Equiped.transform, "Click_BtnRelease");
+		Scenes.Buttons(TmpPopup, null, "Click_BtnRemove", "ClosePopup");
 		return TmpPopup;
 	}
 
@@ -217,12 +249,19 @@ public static class MainMenuScene
 	{
 		Popup_Record TmpPopup = Child<Popup_Record>(Parent, "Popup_Record");
 		TmpPopup.AnimTime = 0.5f;
+		TmpPopup.Btn_ScreenShot = Scenes.Button(TmpPopup, "Click_BtnScreenShot", null, "Btn_ScreenShot");
+		Scenes.Buttons(TmpPopup, null, "ClosePopup");
 		return TmpPopup;
 	}
 
 	static PopupParent BuildPopupSetting(Transform Parent)
 	{
-		return Child<Popup_Setting>(Parent, "Popup_Setting");
+		Popup_Setting TmpPopup = Child<Popup_Setting>(Parent, "Popup_Setting");
+		TmpPopup.TBtn_BGM = Scenes.Button<UIStateToggleBtn>(TmpPopup, "Click_BtnBGMOnOff", null, "TBtn_BGM");
+		TmpPopup.TBtn_Effect = Scenes.Button<UIStateToggleBtn>(TmpPopup, "Click_BtnEffectOnOff", null, "TBtn_Effect");
+		TmpPopup.TBtn_Controller = Scenes.Button<UIStateToggleBtn>(TmpPopup, "Click_BtnControllerOnOff", null, "TBtn_Controller");
+		Scenes.Buttons(TmpPopup, null, "Click_OnTutorial", "ClosePopup");
+		return TmpPopup;
 	}
 
 	/// <summary>

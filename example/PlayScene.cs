@@ -26,7 +26,6 @@ public static class PlayScene
 		SpriteText TmpLbl_Ability_R = Add<SpriteText>("Lbl_Ability_R", TmpUI);
 		SpriteText TmpLbl_Ability_A = Add<SpriteText>("Lbl_Ability_A", TmpUI);
 		SpriteText TmpLbl_Ability_C = Add<SpriteText>("Lbl_Ability_C", TmpUI);
-		UIButton TmpBtn_Pause = Add<UIButton>("Btn_Pause", TmpUI);
 
 		// The player: the body, its health (the character and vehicle are put beside it), the normal
 		// attack and the pickup collider.
@@ -76,10 +75,10 @@ public static class PlayScene
 		TmpTutorial.PS_PointCircle = Add<PackedSprite>("PS_PointCircle", TmpTutorial.transform).gameObject;
 		TmpTutorial.PS_Hand = Add<PackedSprite>("PS_Hand", TmpTutorial.transform).gameObject;
 		TmpTutorial.PS_Enemy = Add<PackedSprite>("PS_Enemy", TmpTutorial.transform).gameObject;
-		Add<UIButton>("Btn_Skip", TmpTutorial.transform).Text = "Skip";
+		Scenes.Button(TmpTutorial, "Click_BtnSkip", null, "Btn_Skip").Text = "Skip";
 
-		GameObject TmpManager = new GameObject("GameManager");
-		TmpManager.AddComponent<GameManager>().Btn_Pause = TmpBtn_Pause.gameObject;
+		GameManager TmpManager = new GameObject("GameManager").AddComponent<GameManager>();
+		TmpManager.Btn_Pause = Scenes.Button(TmpManager, "CreatePopopPause", TmpUI, "Btn_Pause").gameObject;
 
 		// The controller and its joystick of four arrows.
 		Mng_Control TmpControl = new GameObject("Mng_Control").AddComponent<Mng_Control>();
@@ -219,7 +218,14 @@ public static class PlayScene
 	{
 		WeaponPrefab("Weapon_RevivalBomb", "WeaponBomb", 150f);
 		Host.RegisterPrefab("Prefabs/Etc/Popups/Popup_GetWeapon", Go =>
-			Go.GetComponent<Popup_GetWeapon>().PS_Weapons = AddSprite(Add<PackedSprite>("PS_Weapons", Go.transform).gameObject, 12, 0.5f));
+		{
+			Go.GetComponent<Popup_GetWeapon>().PS_Weapons = AddSprite(Add<PackedSprite>("PS_Weapons", Go.transform).gameObject, 12, 0.5f);
+			Scenes.Buttons(Go.GetComponent<Popup_GetWeapon>(), null, "Click_BtnClose");
+		});
+		Host.RegisterPrefab("Prefabs/Etc/Popups/Popup_LevelUp", Go => Scenes.Buttons(Go.GetComponent<Popup_LevelUp>(), null, "Click_BtnClose"));
+		Host.RegisterPrefab("Prefabs/Etc/Popups/Popup_Result", Go => Scenes.Buttons(Go.GetComponent<Popup_Result>(), null, "CLick_BtnOk", "CLick_BtnMarket", "Click_BtnSuperGift"));
+		Host.RegisterPrefab("Prefabs/Play/UI/Popup_RevivalWithCash", Go =>
+			Scenes.Buttons(Go.GetComponent<Popup_RevivalWithCash>(), null, "Click_BtnRevivalWithCash", "ClosePopup"));
 	}
 
 	// The characters, vehicles and pets: a root with the sprite on a child (two animations: idle, swim).
@@ -480,8 +486,20 @@ public static class PlayScene
 		Host.RegisterPrefab("Prefabs/Play/UI/Navigation", Go => AddSprite(Go.GetComponent<Navigation>().gameObject, 12, 0.5f));
 		Host.RegisterPrefab("Prefabs/Play/UI/Alert", Go => Go.GetComponent<Alert>().LastTime = 1f);
 		Host.RegisterPrefab("Prefabs/Play/Effects/IceCube", Go => AddSprite(Go, 1, 0.5f));
-		Host.RegisterPrefab("Prefabs/Play/UI/Popup_SelectStartingItem", Go => Go.GetComponent<Popup_SelectStartingItem>().ItemInfos = new ItemInfo[3]);
-		Host.RegisterPrefab("Prefabs/Play/UI/Popup_SelectEndingItem", Go => Go.GetComponent<Popup_SelectEndingItem>().ItemInfos = new ItemInfo[2]);
-		Host.RegisterPrefab("Prefabs/Play/UI/Popup_BatonTouch", Go => Go.GetComponent<Popup_BatonTouch>().ItemInfos = new ItemInfo[3]);
+		Host.RegisterPrefab("Prefabs/Play/UI/Popup_SelectStartingItem", Go => Go.GetComponent<Popup_SelectStartingItem>().ItemInfos = ItemInfos(Go.GetComponent<Popup_SelectStartingItem>(), 3));
+		Host.RegisterPrefab("Prefabs/Play/UI/Popup_SelectEndingItem", Go => Go.GetComponent<Popup_SelectEndingItem>().ItemInfos = ItemInfos(Go.GetComponent<Popup_SelectEndingItem>(), 2));
+		Host.RegisterPrefab("Prefabs/Play/UI/Popup_BatonTouch", Go => Go.GetComponent<Popup_BatonTouch>().ItemInfos = ItemInfos(Go.GetComponent<Popup_BatonTouch>(), 3));
+	}
+
+	// An item popup's slots: each slot's button is wired to the popup's Click_BtnItem of its index.
+	static ItemInfo[] ItemInfos(MonoBehaviour Popup, int Count)
+	{
+		ItemInfo[] TmpInfos = new ItemInfo[Count];
+		for(int i = 0; i < Count; i++)
+		{
+			TmpInfos[i] = Add<ItemInfo>("ItemInfo" + i, Popup.transform);
+			TmpInfos[i].Btn_BG = Scenes.Button(Popup, "Click_BtnItem" + i, TmpInfos[i].transform, "Btn_BG");
+		}
+		return TmpInfos;
 	}
 }

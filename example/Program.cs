@@ -9,7 +9,7 @@ public static class Program
 {
 	public static void Main(string[] args)
 	{
-		Scenes.Launch(args.Length > 0 ? args[0] : "save");
+		Scenes.Launch(args.Length > 0 ? args[0] : "save", args.Length > 1 ? args[1] : System.IO.Path.Combine(AppContext.BaseDirectory, "ranks.json"), Environment.TickCount);
 		Host.Step();
 
 		string Line;
@@ -56,7 +56,8 @@ public static class Program
 			Host.PressKey(Enum.Parse<KeyCode>(Words[1]));
 			break;
 		case "type":
-			((UITextField)UnityEngine.Object.FindObjectOfType(typeof(UITextField))).Text = string.Join(" ", Words, 1, Words.Length - 1);
+			UITextField TmpField = UnityEngine.Object.FindObjectOfType(typeof(UITextField)) as UITextField ?? throw new Exception("no text field on the screen");
+			TmpField.Text = string.Join(" ", Words, 1, Words.Length - 1);
 			break;
 		case "show":
 			Console.Write(Show());
@@ -73,18 +74,15 @@ public static class Program
 	}
 
 	/// <summary>
-	/// A tap on a button wired to the method: the message goes to the live object of that class.
+	/// A tap on a button on the screen that the scene wired to that method of a live object of that
+	/// class; the argument, where given, goes with the method.
 	/// </summary>
 	public static void Send(string ClassName, string Method, string Arg)
 	{
-		Type TmpType = typeof(GameStarter).Assembly.GetType(ClassName) ?? throw new Exception("no class " + ClassName);
-		Component Target = UnityEngine.Object.FindObjectOfType(TmpType) as Component ?? throw new Exception("no live " + ClassName);
-		if(Arg == null)
-			Target.SendMessage(Method);
-		else if(int.TryParse(Arg, out int TmpInt))
-			Target.SendMessage(Method, TmpInt);
-		else
-			Target.SendMessage(Method, Arg);
+		AutoSpriteControlBase Control = Host.Objects().Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<AutoSpriteControlBase>())
+			.FirstOrDefault(c => c.scriptWithMethodToInvoke != null && c.scriptWithMethodToInvoke.GetType().Name == ClassName && c.methodToInvoke == Method)
+			?? throw new Exception("no button on the screen wired to " + ClassName + " " + Method);
+		Press(Control, Arg);
 	}
 
 	/// <summary>
@@ -95,17 +93,34 @@ public static class Program
 	{
 		AutoSpriteControlBase Control = Host.Objects().Where(o => o.activeInHierarchy && (o.name == Path || (o.transform.parent != null && o.transform.parent.name + "/" + o.name == Path)))
 			.Select(o => o.GetComponent<AutoSpriteControlBase>()).FirstOrDefault(c => c != null) ?? throw new Exception("no control " + Path);
-		if(Control is UIButton Button && Button.controlState == UIButton.CONTROL_STATE.DISABLED)
+		Press(Control, null);
+	}
+
+	/// <summary>
+	/// A tap on the control: its delegates, then the method it is wired to. A hidden or disabled
+	/// control takes no tap.
+	/// </summary>
+	static void Press(AutoSpriteControlBase Control, string Arg)
+	{
+		if(Control.IsHidden() || (Control is UIButton Button && Button.controlState == UIButton.CONTROL_STATE.DISABLED))
 			return;
 		POINTER_INFO Pointer = new POINTER_INFO();
 		Pointer.evt = POINTER_INFO.INPUT_EVENT.TAP;
 		Control.inputDelegate?.Invoke(ref Pointer);
 		Control.changeDelegate?.Invoke(Control);
+		if(Control.scriptWithMethodToInvoke == null)
+			return;
+		if(Arg == null)
+			Control.scriptWithMethodToInvoke.SendMessage(Control.methodToInvoke);
+		else if(int.TryParse(Arg, out int TmpInt))
+			Control.scriptWithMethodToInvoke.SendMessage(Control.methodToInvoke, TmpInt);
+		else
+			Control.scriptWithMethodToInvoke.SendMessage(Control.methodToInvoke, Arg);
 	}
 
 	/// <summary>
 	/// What the screen would show: the open popups and boxes, then the text of every visible label and
-	/// button.
+	/// button, each wired button with the send that taps it.
 	/// </summary>
 	public static string Show()
 	{
@@ -119,8 +134,11 @@ public static class Program
 					Sb.AppendLine("[" + Name + "]");
 				else if(Mb is SpriteText Label && !Label.IsHidden() && !string.IsNullOrEmpty(Label.Text))
 					Sb.AppendLine(Go.name + ": " + Label.Text);
-				else if(Mb is AutoSpriteControlBase Button && !Button.IsHidden() && !string.IsNullOrEmpty(Button.Text))
-					Sb.AppendLine(Go.name + (Button is UIButton ? " (button): " : ": ") + Button.Text);
+				else if(Mb is AutoSpriteControlBase Button && !Button.IsHidden() && Button.scriptWithMethodToInvoke != null)
+					Sb.AppendLine(Go.name + " (send " + Button.scriptWithMethodToInvoke.GetType().Name + " " + Button.methodToInvoke
+						+ (Button is UIButton Btn && Btn.controlState == UIButton.CONTROL_STATE.DISABLED ? ", disabled" : "") + ")" + (string.IsNullOrEmpty(Button.Text) ? "" : ": " + Button.Text));
+				else if(Mb is AutoSpriteControlBase Control && !Control.IsHidden() && !string.IsNullOrEmpty(Control.Text))
+					Sb.AppendLine(Go.name + (Control is UIButton ? " (button): " : ": ") + Control.Text);
 			}
 		}
 		return Sb.ToString();

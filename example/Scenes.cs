@@ -6,24 +6,70 @@ using UnityEngine;
 
 public static class Scenes
 {
-	public static void Register()
+	public static void Register(string RankFile)
 	{
 		Host.RegisterScene("1_Preloading", BuildPreloading);
 		Host.RegisterScene("2_MainMenu", MainMenuScene.Build);
 		Host.RegisterScene("3_Play", PlayScene.Build);
-		RankServer.Register();
+		RankServer.Register(RankFile);
 		MainMenuScene.RegisterPrefabs();
 		PlayScene.RegisterPrefabs();
+		// The message boxes' buttons, each wired to the box's script.
+		PrefabButtons("MessageBox/MessageBox_OK", "Click_BtnOK");
+		PrefabButtons("MessageBox/MessageBox_OKCancel", "Click_BtnOK", "Click_BtnCancel");
+		PrefabButtons("MessageBox/MessageBox_ConsumeMoney", "Click_BtnOK", "Click_BtnCancel");
+		PrefabButtons("MessageBox/MessageBox_Escape", "Click_BtnOK", "Click_BtnCancel");
+		PrefabButtons("MessageBox/MessageBox_InsertID", "Click_BtnOK");
+		PrefabButtons("MessageBox/MessageBox_RankState", "Click_BtnOK");
+		PrefabButtons("MessageBox/MessageBox_Pause", "Click_BtnResume");
 	}
 
 	/// <summary>
-	/// A new launch of the game with its data kept in the given folder: the first scene is loaded.
+	/// A control on a new child of Parent (the target's object when none is given), wired as the
+	/// scene wires it: a tap sends the method to the target. It is named by the method when no name
+	/// is given.
 	/// </summary>
-	public static void Launch(string DataPath)
+	public static T Button<T>(MonoBehaviour Target, string Method, Transform Parent = null, string Name = null) where T : AutoSpriteControlBase
 	{
-		Host.Reset(DataPath);
+		GameObject TmpGo = new GameObject(Name ?? Method);
+		TmpGo.transform.SetParent(Parent ?? Target.transform, false);
+		T TmpControl = TmpGo.AddComponent<T>();
+		TmpControl.scriptWithMethodToInvoke = Target;
+		TmpControl.methodToInvoke = Method;
+		return TmpControl;
+	}
+
+	public static UIButton Button(MonoBehaviour Target, string Method, Transform Parent = null, string Name = null)
+	{
+		return Button<UIButton>(Target, Method, Parent, Name);
+	}
+
+	/// <summary>
+	/// One button for each method of the target, on Parent (the target's object when null).
+	/// </summary>
+	public static void Buttons(MonoBehaviour Target, Transform Parent, params string[] Methods)
+	{
+		foreach(string Method in Methods)
+			Button(Target, Method, Parent);
+	}
+
+	/// <summary>
+	/// A prefab whose buttons are wired to the methods of its script.
+	/// </summary>
+	static void PrefabButtons(string Path, params string[] Methods)
+	{
+		Host.RegisterPrefab(Path, Go => Buttons(Go.GetComponent<MonoBehaviour>(), null, Methods));
+	}
+
+	/// <summary>
+	/// A new launch of the game with its data kept in the given folder, the rank server's scores in
+	/// the given file and random numbers from the seed: the first scene is loaded.
+	/// </summary>
+	public static void Launch(string DataPath, string RankFile, int Seed = 1)
+	{
+		Host.Reset(DataPath, Seed);
 		ResetStatics();
-		Register();
+		Register(RankFile);
 		Host.LoadScene("1_Preloading");
 	}
 

@@ -11,10 +11,12 @@ using UnityEngine;
 public abstract class GameTest : IDisposable
 {
 	protected readonly string DataPath = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+	// The rank server's file, shared by the players of one test.
+	protected string RankFile => DataPath + "-ranks.json";
 
 	protected void Launch()
 	{
-		Scenes.Launch(DataPath);
+		Scenes.Launch(DataPath, RankFile);
 		Host.Step();
 		Host.Step();
 	}
@@ -57,5 +59,6 @@ public abstract class GameTest : IDisposable
 	{
 		if(Directory.Exists(DataPath))
 			Directory.Delete(DataPath, true);
+		File.Delete(RankFile);
 	}
 }

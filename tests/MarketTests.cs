@@ -82,7 +82,7 @@ public class MarketTests : GameTest
 		string Screen = Program.Show();
 		Assert.Contains("Lbl_Price: " + 2500.ToString("N0"), Screen);
 		Assert.Contains(string.Format(Text("LimitLevel"), 2.ToString("N0")), Screen);
-		Assert.Contains("Btn_Purchase (button): " + Text("Purchase"), Screen);
+		Assert.Contains("Btn_Purchase (send Mng_Market Click_BtnPurchase): " + Text("Purchase"), Screen);
 
 		Send("Mng_Market", "Click_BtnPurchase");
 		Assert.Contains(Text("NotEnoughGold"), Program.Show());

@@ -126,13 +126,13 @@ public class MenuPopupTests : GameTest
 		Send("Mng_MainUI", "Click_BtnPurchasePetSlot");
 		Send("MessageBox", "Click_BtnOK");
 		Assert.False(Find<Mng_MainMenu>().Btn_PurchasePetSlot.activeSelf);
-		Send("Mng_Popup", "ShowPopupPetInfo", "P3");
+		Program.Run(new[] { "tap", "PetSlot3/Btn_BG" });
 		Assert.True(Info.Btn_PetSlot1.gameObject.activeSelf);
 		Send("Popup_PetInfo", "Click_BtnSlot2");
 		Assert.Equal("P3", GameData.SelectedPet1);
 
 		// Removing a chosen pet frees its slot.
-		Send("Mng_Popup", "ShowPopupPetInfo", "P2");
+		Program.Run(new[] { "tap", "PetSlot2/Btn_BG" });
 		Assert.True(Info.Popup_Equiped.activeSelf);
 		Send("Popup_PetInfo", "Click_BtnRemove");
 		Send("MessageBox", "Click_BtnOK");

@@ -35,6 +35,31 @@ public class RankTests : GameTest
 	}
 
 	[Fact]
+	public void TheServerKeepsEveryPlayersScoresAcrossLaunchesSoARankCanFall()
+	{
+		Launch();
+		RankManager.instance.SetPlayerID("Diver");
+		RankManager.instance.SaveMyRank(3000000);
+		Host.Run(0.1f);
+
+		// Another player, with a data folder of their own, beats the first.
+		string OtherPath = DataPath + "-other";
+		Scenes.Launch(OtherPath, RankFile);
+		Host.Step();
+		RankManager.instance.SetPlayerID("Shark");
+		RankManager.instance.SaveMyRank(4000000);
+		Host.Run(0.1f);
+		Assert.Equal(new[] { "RankInfoMy Shark", "RankInfo Diver" }, Rows());
+		System.IO.Directory.Delete(OtherPath, true);
+
+		Launch();
+		RankManager.instance.SaveMyRank(1000000);
+		Host.Run(0.1f);
+		Assert.Equal("2", MyRankLabel());
+		Assert.Equal(string.Format(Localization.instance.Get("RankDown"), 1), Find<MessageBox_RankState>().Lbl_Message.Text);
+	}
+
+	[Fact]
 	public void OfflineTheScoreIsRankedLocallyAndAChangeIsToldOnce()
 	{
 		Launch();

@@ -1,6 +1,7 @@
-// Stand-in for the game's rank server (RankProcess.php at RankManager's rank_url): keeps the posted scores in memory and answers with the ranked list, in process through the engine stand-in's web requests.
+// Stand-in for the game's rank server (RankProcess.php at RankManager's rank_url): keeps the posted scores in a file and answers with the ranked list, in process through the engine stand-in's web requests.
 using UnityEngine;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Text.Json;
 
@@ -14,12 +15,14 @@ public class RankServer {
 		public ulong Score;
 	}
 
-	// One row per ID and device, as RankManager keeps its own list.
-	static List<Entry> s_Entries = new List<Entry>();
+	// The file that holds the scores, one row per ID and device as RankManager keeps its own list;
+	// every launch that names it shares them.
+	static string s_Path;
+	static readonly JsonSerializerOptions Options = new JsonSerializerOptions { IncludeFields = true };
 
-	// Answers the requests to HostName from now on, with no scores kept.
-	public static void Register() {
-		s_Entries.Clear();
+	// Answers the requests to HostName from now on, with the scores kept in the file at Path.
+	public static void Register(string Path) {
+		s_Path = Path;
 		Host.RegisterWebHost(HostName, Answer);
 	}
 
@@ -28,6 +31,7 @@ public class RankServer {
 		if(!url.EndsWith("/RankProcess.php"))
 			throw new System.Exception("404 Not Found");
 
+		List<Entry> Entries = File.Exists(s_Path) ? JsonSerializer.Deserialize<List<Entry>>(File.ReadAllText(s_Path), Options) : new List<Entry>();
 		IDictionary<string, string> Fields = form.Fields;
 		string Cmd, Device, ID, Sc;
 		Fields.TryGetValue("CMD", out Cmd);
@@ -38,7 +42,8 @@ public class RankServer {
 			return "{\"Result\":1}";
 
 		if(Cmd == "88") {
-			s_Entries.RemoveAll(e => e.DeviceID == Device);
+			Entries.RemoveAll(e => e.DeviceID == Device);
+			File.WriteAllText(s_Path, JsonSerializer.Serialize(Entries, Options));
 			return "{\"Result\":0}";
 		}
 
@@ -46,32 +51,33 @@ public class RankServer {
 		if(string.IsNullOrEmpty(ID) || !ulong.TryParse(Sc, out Score))
 			return "{\"Result\":1}";
 
-		Entry Mine = s_Entries.Find(e => e.ID == ID && e.DeviceID == Device);
+		Entry Mine = Entries.Find(e => e.ID == ID && e.DeviceID == Device);
 		if(Mine == null) {
 			Mine = new Entry();
 			Mine.ID = ID;
 			Mine.DeviceID = Device;
-			s_Entries.Add(Mine);
+			Entries.Add(Mine);
 		}
 		if(Score > Mine.Score)
 			Mine.Score = Score;
 
 		// Best first; equal scores keep the order they came in.
-		s_Entries = s_Entries.OrderByDescending(e => e.Score).ToList();
+		Entries = Entries.OrderByDescending(e => e.Score).ToList();
+		File.WriteAllText(s_Path, JsonSerializer.Serialize(Entries, Options));
 
 		List<Dictionary<string, string>> Rows = new List<Dictionary<string, string>>();
-		for(int i = 0; i < s_Entries.Count; i++) {
+		for(int i = 0; i < Entries.Count; i++) {
 			Dictionary<string, string> Row = new Dictionary<string, string>();
 			Row["Rank"] = (i + 1).ToString();
-			Row["Score"] = s_Entries[i].Score.ToString();
-			Row["ID"] = s_Entries[i].ID;
-			Row["DeviceID"] = s_Entries[i].DeviceID;
+			Row["Score"] = Entries[i].Score.ToString();
+			Row["ID"] = Entries[i].ID;
+			Row["DeviceID"] = Entries[i].DeviceID;
 			Rows.Add(Row);
 		}
 
 		Dictionary<string, object> Result = new Dictionary<string, object>();
 		Result["Result"] = 0;
-		Result["MyRank"] = (s_Entries.IndexOf(Mine) + 1).ToString();
+		Result["MyRank"] = (Entries.IndexOf(Mine) + 1).ToString();
 		Result["MyScore"] = Mine.Score.ToString();
 		Result["RankLists"] = Rows;
 		return JsonSerializer.Serialize(Result);

@@ -20,7 +20,8 @@ namespace UnityEngine
 		public static string ResourcesPath = Path.Combine(AppContext.BaseDirectory, "Resources");
 		public static bool QuitRequested;
 		public static NetworkReachability Reachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-		public static string DeviceId = "stand-in-device-0001";
+		// Each data folder is a device of its own: its ID is kept in the folder.
+		public static string DeviceId;
 
 		internal static Dictionary<string, Action> s_Scenes = new Dictionary<string, Action>();
 		internal static Dictionary<string, Action<GameObject>> s_Prefabs = new Dictionary<string, Action<GameObject>>();
@@ -41,6 +42,9 @@ namespace UnityEngine
 			Application.persistentDataPath = persistentDataPath;
 			Directory.CreateDirectory(persistentDataPath);
 			PlayerPrefs.Unload();
+			string idFile = Path.Combine(persistentDataPath, "device-id");
+			if (!File.Exists(idFile)) File.WriteAllText(idFile, Guid.NewGuid().ToString("N"));
+			DeviceId = File.ReadAllText(idFile);
 			Random.InitState(seed);
 		}
 

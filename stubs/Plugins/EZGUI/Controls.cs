@@ -7,6 +7,9 @@ public class AutoSpriteControlBase : AutoSpriteBase, IUIObject {
 	// The delegates the game gave; the input and value changes that would call them come from the host.
 	[NonSerialized] public EZInputDelegate inputDelegate;
 	[NonSerialized] public EZValueChangedDelegate changeDelegate;
+	// The script and its method that a tap invokes, as the scene wires them.
+	public MonoBehaviour scriptWithMethodToInvoke;
+	public string methodToInvoke = "";
 
 	public virtual string Text {
 		get { return text; }
