@@ -8,13 +8,13 @@ public class GameStarter : MonoBehaviour
 {
     void Start()
     {
-		string Data = PlayerPrefs.GetString("GameData", string.Empty);
+        string Data = PlayerPrefs.GetString("GameData", string.Empty);
 
-		if(string.IsNullOrEmpty(Data))
-			GameData.SetInitialData();
-		else
-			GameData.LoadGameData(Mng_Encryption.Instance.GetDecodeData(Data));
+        if(string.IsNullOrEmpty(Data))
+            GameData.SetInitialData();
+        else
+            GameData.LoadGameData(Mng_Encryption.Instance.GetDecodeData(Data));
 
-		Application.LoadLevel("2_MainMenu");
+        Application.LoadLevel("2_MainMenu");
     }
 }

@@ -30,18 +30,13 @@ public class Localization : MonoBehaviour
 	private Language LoadedLanguage;
 
 	/// <summary>
-	/// The language kept in Setting.LanguageState. Setting it stores the choice and reloads the texts.
+	/// The language kept in Setting.LanguageState.
 	/// </summary>
 	public Language currentLanguage
 	{
 		get
 		{
 			return (Language)Setting.LanguageState;
-		}
-		set
-		{
-			Setting.LanguageState = (int)value;
-			Load(value);
 		}
 	}
 

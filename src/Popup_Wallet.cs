@@ -21,7 +21,6 @@ public class Popup_Wallet : PopupParent {
 			else
 				PS_PriceIcon[i].Hide(false);
 			Lbl_ItemQuantity[i].Text = GetQuantity(i).ToString("N0");
-			// "Money" is the cash price's format, as its other callers use it.
 			string TmpText = string.Format(TmpType == 1 ? Localization.instance.Get("Money") : "{0}", GetPrice(i).ToString("N0"));
 			if(TmpType == 1)
 				TmpText += "  ";
