@@ -7,24 +7,6 @@ using Xunit;
 /// </summary>
 public class CombatTests : GameTest
 {
-	// A round after the tutorial was seen, run until Ready-Go has started play and the first weapon
-	// icon and its stars are out.
-	void StartRound()
-	{
-		Launch();
-		PlayerPrefs.SetInt("Tutorial", 1);
-		Host.LoadScene("3_Play");
-		Play();
-	}
-
-	static void Play()
-	{
-		for(int i = 0; i < 500 && !Mng_Timer.OnTimer; i++)
-			Host.Step();
-		Host.Run(0.1f);
-		Assert.Equal(GameState.Play, GameManager.gameState);
-	}
-
 	// The normal attack held back, so that only what a test does kills.
 	static void HoldNormalAttack()
 	{
@@ -136,12 +118,11 @@ public class CombatTests : GameTest
 	[Fact]
 	public void AWeaponIconGivesItsWeaponByItsLevelAndTheWeaponKills()
 	{
-		Launch();
-		GameData.weapon.Bomb.set(5);
-		GameData.weapon.Tornado.set(0);
-		PlayerPrefs.SetInt("Tutorial", 1);
-		Host.LoadScene("3_Play");
-		Play();
+		StartRound(() =>
+		{
+			GameData.weapon.Bomb.set(5);
+			GameData.weapon.Tornado.set(0);
+		});
 		HoldNormalAttack();
 
 		WeaponIcon Icon = Find<WeaponIcon>();
@@ -166,11 +147,7 @@ public class CombatTests : GameTest
 	{
 		for(int Upgraded = 0; Upgraded < 2; Upgraded++)
 		{
-			Launch();
-			GameData.item.UpgradedFever.set(Upgraded);
-			PlayerPrefs.SetInt("Tutorial", 1);
-			Host.LoadScene("3_Play");
-			Play();
+			StartRound(() => GameData.item.UpgradedFever.set(Upgraded));
 
 			Mng_Score.instance.FeverGauge = 0.995f;
 			Player.TfMy.position = Find<Star>().transform.position;

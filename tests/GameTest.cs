@@ -36,6 +36,26 @@ public abstract class GameTest : IDisposable
 	}
 
 	/// <summary>
+	/// A round after the tutorial was seen: Before sets the profile up, the scene "3_Play" loads and
+	/// its first frame runs; with Play, it runs on until Ready-Go has started play.
+	/// </summary>
+	protected void StartRound(Action Before = null, bool Play = true)
+	{
+		Launch();
+		PlayerPrefs.SetInt("Tutorial", 1);
+		Before?.Invoke();
+		Host.LoadScene("3_Play");
+		Host.Step();
+		for(int i = 0; Play && i < 500 && !Mng_Timer.OnTimer; i++)
+			Host.Step();
+		if(Play)
+		{
+			Host.Run(0.1f);
+			Xunit.Assert.Equal(GameState.Play, GameManager.gameState);
+		}
+	}
+
+	/// <summary>
 	/// The localized text of the key, with its places filled where values are given.
 	/// </summary>
 	protected static string Text(string Key, params object[] Args)

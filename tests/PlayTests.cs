@@ -6,15 +6,6 @@ using Xunit;
 /// </summary>
 public class PlayTests : GameTest
 {
-	// A round after the tutorial was seen: the scene is loaded and its first frame run.
-	void StartRound()
-	{
-		Launch();
-		PlayerPrefs.SetInt("Tutorial", 1);
-		Host.LoadScene("3_Play");
-		Host.Step();
-	}
-
 	static string Tutorial()
 	{
 		return Find<Mng_Tutorial>().Lbl_Tutorial.Text;
@@ -127,7 +118,7 @@ public class PlayTests : GameTest
 	[Fact]
 	public void FingerDragMovesAndTurnsThePlayerInsideTheField()
 	{
-		StartRound();
+		StartRound(null, false);
 
 		Host.SetTouch(new Vector2(320, 480));
 		Host.Step();
@@ -149,11 +140,7 @@ public class PlayTests : GameTest
 	[Fact]
 	public void WithTheControllerSettingOffTheStickIsNotShown()
 	{
-		Launch();
-		Setting.Controller = 0;
-		PlayerPrefs.SetInt("Tutorial", 1);
-		Host.LoadScene("3_Play");
-		Host.Step();
+		StartRound(() => Setting.Controller = 0, false);
 
 		Host.SetTouch(new Vector2(320, 480));
 		Host.Step();
@@ -168,8 +155,6 @@ public class PlayTests : GameTest
 	public void EscapePausesAndThePauseBoxResumes()
 	{
 		StartRound();
-		Host.Run(7);
-		Assert.Equal(GameState.Play, GameManager.gameState);
 
 		Host.PressKey(KeyCode.Escape);
 		Host.Step();

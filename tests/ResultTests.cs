@@ -7,17 +7,6 @@ using Xunit;
 /// </summary>
 public class ResultTests : GameTest
 {
-	// A round after the tutorial was seen, played past Ready-Go; Before sets the profile up first.
-	void StartRound(System.Action Before = null)
-	{
-		Launch();
-		PlayerPrefs.SetInt("Tutorial", 1);
-		Before?.Invoke();
-		Host.LoadScene("3_Play");
-		Host.Run(7);
-		Assert.Equal(GameState.Play, GameManager.gameState);
-	}
-
 	static void Die()
 	{
 		PlayerHealth.instance.OnDamage(1f);
