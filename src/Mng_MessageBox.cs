@@ -20,6 +20,18 @@ public class Mng_MessageBox : MonoBehaviour
 		DontDestroyOnLoad(gameObject);
 	}
 
+	/// <summary>
+	/// The back key on the main menu takes its quit path, unless the escape box is open.
+	/// </summary>
+	void Update()
+	{
+		if(!Input.GetKeyDown(KeyCode.Escape) || OnPopupEscape)
+			return;
+		Mng_MainMenu TmpMng_MainMenu = FindObjectOfType(typeof(Mng_MainMenu)) as Mng_MainMenu;
+		if(TmpMng_MainMenu != null)
+			TmpMng_MainMenu.SendMessage("Click_BtnQuitGame");
+	}
+
 	public void CreateMessageBox_OK(string Message)
 	{
 		CreateMessageBox("MessageBox/MessageBox_OK", Message, null, null, -1);

@@ -191,10 +191,12 @@ public class MainMenuTests : GameTest
 	}
 
 	[Fact]
-	public void QuitOpensTheEscapeBoxOrTheStoresExitAndQnAExplains()
+	public void QuitAndTheBackKeyOpenTheEscapeBoxOnceOrTheStoresExitAndQnAExplains()
 	{
 		LaunchAsPlayer();
-		Send("Mng_MainMenu", "Click_BtnQuitGame");
+		Program.Run(new[] { "key", "Escape" });
+		Program.Run(new[] { "key", "Escape" });
+		Assert.Single(UnityEngine.Object.FindObjectsOfType(typeof(MessageBox_Escape)));
 		Assert.True(Mng_MessageBox.OnPopupEscape);
 		Send("MessageBox_Escape", "Click_BtnCancel");
 		Assert.False(Mng_MessageBox.OnPopupEscape);
@@ -206,7 +208,7 @@ public class MainMenuTests : GameTest
 
 		Launch();
 		CNBillingManager.instance.platform = 0;
-		Send("Mng_MainMenu", "Click_BtnQuitGame");
+		Program.Run(new[] { "key", "Escape" });
 		Assert.Null(Find<MessageBox_Escape>());
 		Assert.True(Host.QuitRequested);
 
