@@ -66,6 +66,8 @@ public class Mng_Score : MonoBehaviour
 		// 콤보끊기 시간 체크
 		if(OnCombo == true && Mng_Timer.PlayTime > ComboEndTime)
 			ResetCombo();
+		if(OnDisappearComboText == true && Time.time > ComboTextDisppearTime)
+			HideComboText();
 	}
 
 

@@ -206,7 +206,7 @@ public class CombatTests : GameTest
 	}
 
 	[Fact]
-	public void TheComboEndsAfterItsWindowAndRisesATierEvery30Kills()
+	public void TheComboLabelHidesAfterASecondAndTheComboEndsAfterItsWindowRisingATierEvery30Kills()
 	{
 		StartRound();
 		HoldNormalAttack();
@@ -215,8 +215,11 @@ public class CombatTests : GameTest
 		Mng_Score Score = Find<Mng_Score>();
 
 		Score.AddDestroyScore(EnemyType.NormalEnemy);
-		Host.Run(4.9f);
+		Host.Run(0.9f);
+		Assert.True(Score.Lbl_Combo.gameObject.activeSelf);
+		Host.Run(4f);
 		Assert.Equal(1, Score.CurrentCombo);
+		Assert.False(Score.Lbl_Combo.gameObject.activeSelf);
 		Host.Run(0.2f);
 		Assert.Equal(0, Score.CurrentCombo);
 
