@@ -111,12 +111,12 @@ public class Popup_BatonTouch : MonoBehaviour {
 	{
 		if ( this.SelectedCharacterIndex == -1 )
 		{
-			// Retries until a character other than the current one is drawn; this never ends if
-			// every entry has the current type.
+			// Retries until a character its buttons offer is drawn: not the current one, and with a
+			// count above 0 or of type 0.
 			while ( true )
 			{
 				this.SelectedCharacterIndex = Random.Range ( 0, GameData.characters.Count );
-				if ( GameData.characters[this.SelectedCharacterIndex].Type.get() != this.DefaultCharacterType ) break;
+				if ( this.ItemInfos[GameData.characters[this.SelectedCharacterIndex].Type.get()].IsAvailable() ) break;
 			}
 		}
 		this.GM.BatonTouch ( GameData.characters[this.SelectedCharacterIndex].Type.get() );

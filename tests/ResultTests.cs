@@ -87,6 +87,25 @@ public class ResultTests : GameTest
 	}
 
 	[Fact]
+	public void WhenTheBatonsCountdownRunsOutItDrawsACharacterItOffers()
+	{
+		StartRound(() =>
+		{
+			GameData.characters[2].Count.set(1);
+			GameData.item.Baton.set(1);
+		});
+		// A seed under which a draw among all the other characters takes character 1, which has none.
+		Random.InitState(2);
+		Die();
+		Send("Popup_SelectEndingItem", "Click_BtnItem1");
+		Host.Run(6.5f);
+
+		Assert.Null(Find<Popup_BatonTouch>());
+		Assert.Equal(2, PlayerHealth.instance.CharacterType);
+		Assert.Equal(0, GameData.characters[1].Count.get());
+	}
+
+	[Fact]
 	public void ARandomFinalFlightStartsAtOnceAndAPaidRevivalGoesOnPlaying()
 	{
 		StartRound(() => GameData.item.RandomItem = 3);
