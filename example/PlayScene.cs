@@ -209,6 +209,7 @@ public static class PlayScene
 		EnemyPrefabs();
 		WeaponPrefabs();
 		PickupPrefabs();
+		ItemPrefabs();
 		UIPrefabs();
 		ResultPrefabs();
 	}
@@ -436,6 +437,22 @@ public static class PlayScene
 				}
 			});
 		}
+	}
+
+	// The starting items' prefabs: the Magic Book's span of play time, spin and speed-up, and the item
+	// banners with their script.
+	static void ItemPrefabs()
+	{
+		Host.RegisterPrefab("Prefabs/Play/UI/ItemBook", Go =>
+		{
+			ItemBook TmpBook = Go.GetComponent<ItemBook>();
+			TmpBook.MinTime = 10;
+			TmpBook.MaxTime = 15;
+			TmpBook.RotSpeed = 180f;
+			TmpBook.TimeScale = 1f;
+		});
+		for(int i = 0; i < 5; i++)
+			Host.RegisterPrefab("Prefabs/Play/Effects/TextItemEffect" + i, Go => Go.AddComponent<ItemEffect>().FadeInOutTime = 0.3f);
 	}
 
 	// The round's UI prefabs: Ready-Go, the fever, the navigation arrow, the popups.

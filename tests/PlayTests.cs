@@ -116,6 +116,29 @@ public class PlayTests : GameTest
 	}
 
 	[Fact]
+	public void TheMagicBookSpeedsUpAndShieldsThePlayerForItsSpanAndTheItemsBannerPlaysAndGoes()
+	{
+		StartRound(() => GameData.item.Book.set(1), false);
+		Send("Popup_SelectStartingItem", "Click_BtnItem0");
+		Assert.NotNull(Find<ItemEffect>());
+		Host.Run(3);
+		Assert.Null(Find<ItemEffect>());
+
+		// Ready-Go starts play (1.7 s ago), and the book lasts 10 to 14 s of play time, which runs
+		// twice as fast.
+		Host.Run(5);
+		Assert.Equal(GameState.Play, GameManager.gameState);
+		Assert.Equal(2f, Mng_Timer.TimeScale);
+		Host.Run(3);
+		Assert.NotNull(Find<ItemBook>());
+		Assert.Equal(1, PlayerHealth.instance.Invincible);
+		Host.Run(2.6f);
+		Assert.Null(Find<ItemBook>());
+		Assert.Equal(1f, Mng_Timer.TimeScale);
+		Assert.Equal(0, PlayerHealth.instance.Invincible);
+	}
+
+	[Fact]
 	public void FingerDragMovesAndTurnsThePlayerInsideTheField()
 	{
 		StartRound(null, false);
