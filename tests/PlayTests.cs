@@ -6,15 +6,6 @@ using Xunit;
 /// </summary>
 public class PlayTests : GameTest
 {
-	// A round after the tutorial was seen: the scene is loaded and its first frame run.
-	void StartRound()
-	{
-		Launch();
-		PlayerPrefs.SetInt("Tutorial", 1);
-		Host.LoadScene("3_Play");
-		Host.Step();
-	}
-
 	static string Tutorial()
 	{
 		return Find<Mng_Tutorial>().Lbl_Tutorial.Text;
@@ -125,9 +116,32 @@ public class PlayTests : GameTest
 	}
 
 	[Fact]
+	public void TheMagicBookSpeedsUpAndShieldsThePlayerForItsSpanAndTheItemsBannerPlaysAndGoes()
+	{
+		StartRound(() => GameData.item.Book.set(1), false);
+		Send("Popup_SelectStartingItem", "Click_BtnItem0");
+		Assert.NotNull(Find<ItemEffect>());
+		Host.Run(3);
+		Assert.Null(Find<ItemEffect>());
+
+		// Ready-Go starts play (1.7 s ago), and the book lasts 10 to 14 s of play time, which runs
+		// twice as fast.
+		Host.Run(5);
+		Assert.Equal(GameState.Play, GameManager.gameState);
+		Assert.Equal(2f, Mng_Timer.TimeScale);
+		Host.Run(3);
+		Assert.NotNull(Find<ItemBook>());
+		Assert.Equal(1, PlayerHealth.instance.Invincible);
+		Host.Run(2.6f);
+		Assert.Null(Find<ItemBook>());
+		Assert.Equal(1f, Mng_Timer.TimeScale);
+		Assert.Equal(0, PlayerHealth.instance.Invincible);
+	}
+
+	[Fact]
 	public void FingerDragMovesAndTurnsThePlayerInsideTheField()
 	{
-		StartRound();
+		StartRound(null, false);
 
 		Host.SetTouch(new Vector2(320, 480));
 		Host.Step();
@@ -149,11 +163,7 @@ public class PlayTests : GameTest
 	[Fact]
 	public void WithTheControllerSettingOffTheStickIsNotShown()
 	{
-		Launch();
-		Setting.Controller = 0;
-		PlayerPrefs.SetInt("Tutorial", 1);
-		Host.LoadScene("3_Play");
-		Host.Step();
+		StartRound(() => Setting.Controller = 0, false);
 
 		Host.SetTouch(new Vector2(320, 480));
 		Host.Step();
@@ -168,8 +178,6 @@ public class PlayTests : GameTest
 	public void EscapePausesAndThePauseBoxResumes()
 	{
 		StartRound();
-		Host.Run(7);
-		Assert.Equal(GameState.Play, GameManager.gameState);
 
 		Host.PressKey(KeyCode.Escape);
 		Host.Step();

@@ -7,17 +7,6 @@ using Xunit;
 /// </summary>
 public class ResultTests : GameTest
 {
-	// A round after the tutorial was seen, played past Ready-Go; Before sets the profile up first.
-	void StartRound(System.Action Before = null)
-	{
-		Launch();
-		PlayerPrefs.SetInt("Tutorial", 1);
-		Before?.Invoke();
-		Host.LoadScene("3_Play");
-		Host.Run(7);
-		Assert.Equal(GameState.Play, GameManager.gameState);
-	}
-
 	static void Die()
 	{
 		PlayerHealth.instance.OnDamage(1f);
@@ -95,6 +84,25 @@ public class ResultTests : GameTest
 		Assert.Equal(GameState.Stop, GameManager.gameState);
 		Host.Run(2.5f);
 		Assert.NotNull(Find<Popup_Result>());
+	}
+
+	[Fact]
+	public void WhenTheBatonsCountdownRunsOutItDrawsACharacterItOffers()
+	{
+		StartRound(() =>
+		{
+			GameData.characters[2].Count.set(1);
+			GameData.item.Baton.set(1);
+		});
+		// A seed under which a draw among all the other characters takes character 1, which has none.
+		Random.InitState(2);
+		Die();
+		Send("Popup_SelectEndingItem", "Click_BtnItem1");
+		Host.Run(6.5f);
+
+		Assert.Null(Find<Popup_BatonTouch>());
+		Assert.Equal(2, PlayerHealth.instance.CharacterType);
+		Assert.Equal(0, GameData.characters[1].Count.get());
 	}
 
 	[Fact]
