@@ -37,4 +37,25 @@ public class StartTests : GameTest
 		Send("MessageBox", "Click_BtnOK");
 		Assert.Null(Find<MessageBox>());
 	}
+
+	[Fact]
+	public void SendTapsOnlyAButtonOnTheScreenWiredToTheMethodAndNotADisabledOne()
+	{
+		// What billing sends once paid is on no button.
+		LaunchAsPlayer();
+		Send("Mng_Popup", "ShowPopupPets");
+		Send("Mng_Popup", "ShowPopupCharacters");
+		Send("Mng_MainUI", "ShowMarket");
+		foreach(string Call in new[] { "Mng_Market PurchaseRandomGoldBox", "Mng_Market UpgradeWeapon", "Mng_MainUI PurchasePetSlot", "Mng_Popup PurchaseCoinFree",
+			"Popup_Pets PurchasePet1", "Popup_Characters PurchaseCharacter 1" })
+			Assert.Throws<System.Exception>(() => Program.Run(("send " + Call).Split(' ')));
+		Assert.Equal(1000, GameData.user.Gold.get());
+		Assert.Equal(0, GameData.user.PetSlot.get());
+
+		// With no book its button is disabled: the tap uses none.
+		StartRound(() => GameData.item.MovingSpeed.set(1), false);
+		Send("Popup_SelectStartingItem", "Click_BtnItem0");
+		Assert.Equal(0, GameData.item.Book.get());
+		Assert.NotNull(Find<Popup_SelectStartingItem>());
+	}
 }
