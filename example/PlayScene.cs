@@ -223,10 +223,9 @@ public static class PlayScene
 			Go.GetComponent<Popup_GetWeapon>().PS_Weapons = AddSprite(Add<PackedSprite>("PS_Weapons", Go.transform).gameObject, 12, 0.5f);
 			Scenes.Buttons(Go.GetComponent<Popup_GetWeapon>(), null, "Click_BtnClose");
 		});
-		Host.RegisterPrefab("Prefabs/Etc/Popups/Popup_LevelUp", Go => Scenes.Buttons(Go.GetComponent<Popup_LevelUp>(), null, "Click_BtnClose"));
-		Host.RegisterPrefab("Prefabs/Etc/Popups/Popup_Result", Go => Scenes.Buttons(Go.GetComponent<Popup_Result>(), null, "CLick_BtnOk", "CLick_BtnMarket", "Click_BtnSuperGift"));
-		Host.RegisterPrefab("Prefabs/Play/UI/Popup_RevivalWithCash", Go =>
-			Scenes.Buttons(Go.GetComponent<Popup_RevivalWithCash>(), null, "Click_BtnRevivalWithCash", "ClosePopup"));
+		Scenes.PrefabButtons("Prefabs/Etc/Popups/Popup_LevelUp", "Click_BtnClose");
+		Scenes.PrefabButtons("Prefabs/Etc/Popups/Popup_Result", "CLick_BtnOk", "CLick_BtnMarket", "Click_BtnSuperGift");
+		Scenes.PrefabButtons("Prefabs/Play/UI/Popup_RevivalWithCash", "Click_BtnRevivalWithCash", "ClosePopup");
 	}
 
 	// The characters, vehicles and pets: a root with the sprite on a child (two animations: idle, swim).

@@ -102,7 +102,7 @@ public static class Program
 	/// </summary>
 	static void Press(AutoSpriteControlBase Control, string Arg)
 	{
-		if(Control.IsHidden() || (Control is UIButton Button && Button.controlState == UIButton.CONTROL_STATE.DISABLED))
+		if(Control.IsHidden() || IsDisabled(Control))
 			return;
 		POINTER_INFO Pointer = new POINTER_INFO();
 		Pointer.evt = POINTER_INFO.INPUT_EVENT.TAP;
@@ -116,6 +116,11 @@ public static class Program
 			Control.scriptWithMethodToInvoke.SendMessage(Control.methodToInvoke, TmpInt);
 		else
 			Control.scriptWithMethodToInvoke.SendMessage(Control.methodToInvoke, Arg);
+	}
+
+	static bool IsDisabled(AutoSpriteControlBase Control)
+	{
+		return Control is UIButton Button && Button.controlState == UIButton.CONTROL_STATE.DISABLED;
 	}
 
 	/// <summary>
@@ -136,7 +141,7 @@ public static class Program
 					Sb.AppendLine(Go.name + ": " + Label.Text);
 				else if(Mb is AutoSpriteControlBase Button && !Button.IsHidden() && Button.scriptWithMethodToInvoke != null)
 					Sb.AppendLine(Go.name + " (send " + Button.scriptWithMethodToInvoke.GetType().Name + " " + Button.methodToInvoke
-						+ (Button is UIButton Btn && Btn.controlState == UIButton.CONTROL_STATE.DISABLED ? ", disabled" : "") + ")" + (string.IsNullOrEmpty(Button.Text) ? "" : ": " + Button.Text));
+						+ (IsDisabled(Button) ? ", disabled" : "") + ")" + (string.IsNullOrEmpty(Button.Text) ? "" : ": " + Button.Text));
 				else if(Mb is AutoSpriteControlBase Control && !Control.IsHidden() && !string.IsNullOrEmpty(Control.Text))
 					Sb.AppendLine(Go.name + (Control is UIButton ? " (button): " : ": ") + Control.Text);
 			}

@@ -56,7 +56,7 @@ public static class Scenes
 	/// <summary>
 	/// A prefab whose buttons are wired to the methods of its script.
 	/// </summary>
-	static void PrefabButtons(string Path, params string[] Methods)
+	public static void PrefabButtons(string Path, params string[] Methods)
 	{
 		Host.RegisterPrefab(Path, Go => Buttons(Go.GetComponent<MonoBehaviour>(), null, Methods));
 	}
