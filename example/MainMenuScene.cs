@@ -23,6 +23,10 @@ public static class MainMenuScene
 		Scenes.Buttons(TmpMngPopup, TmpMainUI.MngMainMenu.transform, "ShowPopupCharacters", "ShowPopupVehicles", "ShowPopupPets", "ShowPopupWallet",
 			"ShowPopupRecords", "ShowPopupSetting");
 		TmpMainUI.GO_CoinFree = Scenes.Button(TmpMngPopup, "ShowPopupCoin", TmpMainUI.transform, "GO_CoinFree").gameObject;
+		// The popups' blockers; the settings slide in beside the menu, whose button also closes them.
+		foreach(PopupParent TmpPopup in new[] { TmpMainUI.popupDailyGift, TmpMngPopup.popupWallet, TmpMngPopup.popupCharacters, TmpMngPopup.popupVehicles,
+			TmpMngPopup.popupPets, TmpMngPopup.popupPetInfo, TmpMngPopup.popupRecords })
+			Scenes.Block(TmpPopup.transform);
 	}
 
 	public static void RegisterPrefabs()
@@ -30,6 +34,7 @@ public static class MainMenuScene
 		Host.RegisterPrefab("2_MainMenu/Cartoon", go =>
 		{
 			go.GetComponent<Cartoon>().GO_Toon = new GameObject[10];
+			Scenes.Block(go.transform);
 			Scenes.Buttons(go.GetComponent<Cartoon>(), null, "Click_Btn");
 		});
 		Host.RegisterPrefab("Prefabs/Etc/Popups/Popup_GetBonus", go =>
@@ -37,6 +42,7 @@ public static class MainMenuScene
 			Popup_GetBonus TmpPopup = go.GetComponent<Popup_GetBonus>();
 			TmpPopup.PS_Items = Child<PackedSprite>(go.transform, "PS_Items");
 			Anims(TmpPopup.PS_Items, 11);
+			Scenes.Block(go.transform);
 			Scenes.Buttons(TmpPopup, null, "Click_BtnClose");
 		});
 		Host.RegisterPrefab("Prefabs/Etc/Popups/Popup_HatchEgg", go =>
@@ -47,6 +53,7 @@ public static class MainMenuScene
 				TmpPopup.PS_Eggs[i] = Anims(Child<PackedSprite>(go.transform, "PS_Egg" + i), 4);
 			TmpPopup.PS_Class = Anims(Child<PackedSprite>(go.transform, "PS_Class"), 4);
 			TmpPopup.Btn_Ok = Scenes.Button(TmpPopup, "ClosePopup", null, "Btn_Ok");
+			Scenes.Block(go.transform);
 			TmpPopup.Angle = 20f;
 			TmpPopup.timeblingFade = 0.5f;
 			TmpPopup.timepetFdade = 0.5f;
@@ -149,6 +156,7 @@ public static class MainMenuScene
 		TmpPopup.Lbl_Price = new SpriteText[7];
 		for(int i = 0; i < TmpPopup.Lbl_Price.Length; i++)
 			TmpPopup.Lbl_Price[i] = Child<SpriteText>(Child<Transform>(TmpPopup.transform, "Gift" + i), "Lbl_Price");
+		Scenes.Buttons(TmpPopup, null, "Die");
 		return TmpPopup;
 	}
 
@@ -224,8 +232,7 @@ public static class MainMenuScene
 		}
 		TmpPopup.Btn_ArrowLeft = Scenes.Button(TmpPopup, "Click_BtnArrowLeft", null, "Btn_ArrowLeft");
 		TmpPopup.Btn_ArrowRight = Scenes.Button(TmpPopup, "Click_BtnArrowRight", null, "Btn_ArrowRight");
-		// The popup has no close of its own: its close button hides it.
-		Scenes.Buttons(TmpPopup, null, "Click_BtnPurchaseEgg0", "Click_BtnPurchaseEgg1", "HidePopup");
+		Scenes.Buttons(TmpPopup, null, "Click_BtnPurchaseEgg0", "Click_BtnPurchaseEgg1", "Die");
 		TmpPopup.Pf_PopupPetInfo = (Popup_PetInfo)Resources.Load("Prefabs/Etc/Popups/Popup_PetInfo", typeof(Popup_PetInfo));
 		return TmpPopup;
 	}

@@ -222,6 +222,7 @@ public static class PlayScene
 		{
 			Go.GetComponent<Popup_GetWeapon>().PS_Weapons = AddSprite(Add<PackedSprite>("PS_Weapons", Go.transform).gameObject, 12, 0.5f);
 			Scenes.Buttons(Go.GetComponent<Popup_GetWeapon>(), null, "Click_BtnClose");
+			Scenes.Block(Go.transform);
 		});
 		Scenes.PrefabButtons("Prefabs/Etc/Popups/Popup_LevelUp", "Click_BtnClose");
 		Scenes.PrefabButtons("Prefabs/Etc/Popups/Popup_Result", "CLick_BtnOk", "CLick_BtnMarket", "Click_BtnSuperGift");
@@ -507,9 +508,11 @@ public static class PlayScene
 		Host.RegisterPrefab("Prefabs/Play/UI/Popup_BatonTouch", Go => Go.GetComponent<Popup_BatonTouch>().ItemInfos = ItemInfos(Go.GetComponent<Popup_BatonTouch>(), 3));
 	}
 
-	// An item popup's slots: each slot's button is wired to the popup's Click_BtnItem of its index.
+	// An item popup's slots: each slot's button is wired to the popup's Click_BtnItem of its index;
+	// the popup's blocker lies behind them.
 	static ItemInfo[] ItemInfos(MonoBehaviour Popup, int Count)
 	{
+		Scenes.Block(Popup.transform);
 		ItemInfo[] TmpInfos = new ItemInfo[Count];
 		for(int i = 0; i < Count; i++)
 		{

@@ -75,24 +75,27 @@ public static class Program
 
 	/// <summary>
 	/// A tap on a button on the screen that the scene wired to that method of a live object of that
-	/// class; the argument, where given, goes with the method.
+	/// class; the argument, where given, goes with the method. A button behind an open box takes no tap.
 	/// </summary>
 	public static void Send(string ClassName, string Method, string Arg)
 	{
-		AutoSpriteControlBase Control = Host.Objects().Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<AutoSpriteControlBase>())
-			.FirstOrDefault(c => c.scriptWithMethodToInvoke != null && c.scriptWithMethodToInvoke.GetType().Name == ClassName && c.methodToInvoke == Method)
-			?? throw new Exception("no button on the screen wired to " + ClassName + " " + Method);
-		Press(Control, Arg);
+		AutoSpriteControlBase[] Controls = Host.Objects().Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<AutoSpriteControlBase>())
+			.Where(c => c.scriptWithMethodToInvoke != null && c.scriptWithMethodToInvoke.GetType().Name == ClassName && c.methodToInvoke == Method).ToArray();
+		if(Controls.Length == 0)
+			throw new Exception("no button on the screen wired to " + ClassName + " " + Method);
+		Press(Controls.FirstOrDefault(c => !IsCovered(c)) ?? throw new Exception("a box covers the button wired to " + ClassName + " " + Method), Arg);
 	}
 
 	/// <summary>
 	/// A tap on an EZ GUI control (named "Name" or "Parent/Name") that the game handles through the
-	/// delegates it gave the control; a disabled control takes no tap.
+	/// delegates it gave the control; a disabled control, or one behind an open box, takes no tap.
 	/// </summary>
 	public static void Tap(string Path)
 	{
 		AutoSpriteControlBase Control = Host.Objects().Where(o => o.activeInHierarchy && (o.name == Path || (o.transform.parent != null && o.transform.parent.name + "/" + o.name == Path)))
 			.Select(o => o.GetComponent<AutoSpriteControlBase>()).FirstOrDefault(c => c != null) ?? throw new Exception("no control " + Path);
+		if(IsCovered(Control))
+			throw new Exception("a box covers " + Path);
 		Press(Control, null);
 	}
 
@@ -118,6 +121,16 @@ public static class Program
 			Control.scriptWithMethodToInvoke.SendMessage(Control.methodToInvoke, Arg);
 	}
 
+	/// <summary>
+	/// Whether a box covers the control: of the open boxes and popups that carry a BtnBlock, the one
+	/// opened last is in front, and a tap lands on its block unless the control is inside it.
+	/// </summary>
+	static bool IsCovered(AutoSpriteControlBase Control)
+	{
+		GameObject Front = Host.Objects().Where(o => o.activeInHierarchy && o.GetComponent<BtnBlock>() != null).OrderBy(Host.ShownAt).LastOrDefault();
+		return Front != null && !Control.transform.IsChildOf(Front.transform.parent);
+	}
+
 	static bool IsDisabled(AutoSpriteControlBase Control)
 	{
 		return Control is UIButton Button && Button.controlState == UIButton.CONTROL_STATE.DISABLED;
@@ -125,7 +138,7 @@ public static class Program
 
 	/// <summary>
 	/// What the screen would show: the open popups and boxes, then the text of every visible label and
-	/// button, each wired button with the send that taps it.
+	/// button, each wired button that no box covers with the send that taps it.
 	/// </summary>
 	public static string Show()
 	{
@@ -139,7 +152,7 @@ public static class Program
 					Sb.AppendLine("[" + Name + "]");
 				else if(Mb is SpriteText Label && !Label.IsHidden() && !string.IsNullOrEmpty(Label.Text))
 					Sb.AppendLine(Go.name + ": " + Label.Text);
-				else if(Mb is AutoSpriteControlBase Button && !Button.IsHidden() && Button.scriptWithMethodToInvoke != null)
+				else if(Mb is AutoSpriteControlBase Button && !Button.IsHidden() && Button.scriptWithMethodToInvoke != null && !IsCovered(Button))
 					Sb.AppendLine(Go.name + " (send " + Button.scriptWithMethodToInvoke.GetType().Name + " " + Button.methodToInvoke
 						+ (IsDisabled(Button) ? ", disabled" : "") + ")" + (string.IsNullOrEmpty(Button.Text) ? "" : ": " + Button.Text));
 				else if(Mb is AutoSpriteControlBase Control && !Control.IsHidden() && !string.IsNullOrEmpty(Control.Text))

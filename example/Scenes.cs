@@ -54,11 +54,25 @@ public static class Scenes
 	}
 
 	/// <summary>
-	/// A prefab whose buttons are wired to the methods of its script.
+	/// A box or popup's prefab whose buttons are wired to the methods of its script.
 	/// </summary>
 	public static void PrefabButtons(string Path, params string[] Methods)
 	{
-		Host.RegisterPrefab(Path, Go => Buttons(Go.GetComponent<MonoBehaviour>(), null, Methods));
+		Host.RegisterPrefab(Path, Go =>
+		{
+			Block(Go.transform);
+			Buttons(Go.GetComponent<MonoBehaviour>(), null, Methods);
+		});
+	}
+
+	/// <summary>
+	/// The blocker behind a box or popup, so that a tap does not land on what lies behind it.
+	/// </summary>
+	public static void Block(Transform Box)
+	{
+		GameObject TmpGo = new GameObject("BtnBlock");
+		TmpGo.transform.SetParent(Box, false);
+		TmpGo.AddComponent<BtnBlock>();
 	}
 
 	/// <summary>

@@ -46,6 +46,8 @@ public class MainMenuTests : GameTest
 		Assert.Equal(NewContinuity, GameData.user.Continuity.get());
 		Assert.Equal(1000 + Gift, GameData.user.Gold.get());
 		Assert.Equal(1, GameServerManager.Instance.DAUCount);
+		Send("Popup_DailyGift", "Die");
+		Assert.Null(Find<Popup_DailyGift>());
 
 		Launch();
 		Assert.Null(Find<Popup_DailyGift>());
@@ -191,11 +193,13 @@ public class MainMenuTests : GameTest
 	}
 
 	[Fact]
-	public void QuitAndTheBackKeyOpenTheEscapeBoxOnceOrTheStoresExitAndQnAExplains()
+	public void QuitAndTheBackKeyOpenOneEscapeBoxThatCoversTheMenuOrTheStoresExitAndQnAExplains()
 	{
 		LaunchAsPlayer();
 		Program.Run(new[] { "key", "Escape" });
 		Program.Run(new[] { "key", "Escape" });
+		Assert.Throws<Exception>(() => Send("Mng_MainMenu", "Click_BtnQuitGame"));
+		Assert.DoesNotContain("send Mng_MainMenu", Program.Show());
 		Assert.Single(UnityEngine.Object.FindObjectsOfType(typeof(MessageBox_Escape)));
 		Assert.True(Mng_MessageBox.OnPopupEscape);
 		Send("MessageBox_Escape", "Click_BtnCancel");

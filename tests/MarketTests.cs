@@ -5,7 +5,7 @@ public class MarketTests : GameTest
 {
 	void OpenMarket()
 	{
-		Launch();
+		LaunchAsPlayer();
 		Host.Run(1);
 		Send("Mng_MainUI", "ShowMarket");
 	}

@@ -118,7 +118,9 @@ public class MenuPopupTests : GameTest
 		Assert.Equal(Pets.petSlots[2].transform.position.x, Pets.GO_BlingPet0.transform.position.x);
 		Assert.False(Find<Mng_MainMenu>().PS_Pet0.IsHidden());
 
-		// The second slot: unpaid nothing, paid it takes a pet.
+		// The second slot, bought on the menu behind the pets: unpaid nothing, paid it takes a pet.
+		Send("Popup_Pets", "Die");
+		Assert.Null(Find<Popup_Pets>());
 		Send("Mng_MainUI", "Click_BtnPurchasePetSlot");
 		Send("MessageBox", "Click_BtnOK");
 		Assert.Equal(0, GameData.user.PetSlot.get());
@@ -126,6 +128,7 @@ public class MenuPopupTests : GameTest
 		Send("Mng_MainUI", "Click_BtnPurchasePetSlot");
 		Send("MessageBox", "Click_BtnOK");
 		Assert.False(Find<Mng_MainMenu>().Btn_PurchasePetSlot.activeSelf);
+		Send("Mng_Popup", "ShowPopupPets");
 		Program.Run(new[] { "tap", "PetSlot3/Btn_BG" });
 		Assert.True(Info.Btn_PetSlot1.gameObject.activeSelf);
 		Send("Popup_PetInfo", "Click_BtnSlot2");
@@ -162,8 +165,10 @@ public class MenuPopupTests : GameTest
 		Assert.Equal(30, GameData.user.Cash.get());
 		Assert.Contains("Lbl_Gold: 3,500", Program.Show());
 
+		Send("Popup_Wallet", "ClosePopup");
 		Send("Mng_Popup", "ShowPopupWallet", "1");
 		Assert.Equal(Text("Money", 6) + "  ", Wallet.Lbl_ItemPrice[0].Text);
+		Send("Popup_Wallet", "ClosePopup");
 		Send("Mng_Popup", "ShowPopupWallet", "2");
 		Assert.Equal("30", Wallet.Lbl_ItemPrice[0].Text);
 		Send("Popup_Wallet", "Click_Btn0");

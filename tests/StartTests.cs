@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -30,10 +31,14 @@ public class StartTests : GameTest
 		string Saved = PlayerPrefs.GetString("GameData", "");
 		PlayerPrefs.SetString("GameData", Saved.Substring(0, 10) + (Saved[10] == 'A' ? 'B' : 'A') + Saved.Substring(11));
 
+		PlayerPrefs.SetInt("Cartoon", 1);
 		Launch();
 
 		Assert.Equal(1000, GameData.user.Gold.get());
 		Assert.Contains(Localization.instance.Get("ErrorDecode"), Program.Show());
+		// The fresh profile's ID box opened last and is in front.
+		Program.Run(new[] { "type", "Nemo" });
+		Send("MessageBox_InsertID", "Click_BtnOK");
 		Send("MessageBox", "Click_BtnOK");
 		Assert.Null(Find<MessageBox>());
 	}
@@ -43,12 +48,16 @@ public class StartTests : GameTest
 	{
 		// What billing sends once paid is on no button.
 		LaunchAsPlayer();
+		Action<string> NoButton = Call => Assert.StartsWith("no button", Assert.Throws<Exception>(() => Program.Run(("send " + Call).Split(' '))).Message);
 		Send("Mng_Popup", "ShowPopupPets");
+		NoButton("Popup_Pets PurchasePet1");
+		Send("Popup_Pets", "Die");
 		Send("Mng_Popup", "ShowPopupCharacters");
+		NoButton("Popup_Characters PurchaseCharacter 1");
+		Send("Popup_Characters", "Click_BtnClose");
 		Send("Mng_MainUI", "ShowMarket");
-		foreach(string Call in new[] { "Mng_Market PurchaseRandomGoldBox", "Mng_Market UpgradeWeapon", "Mng_MainUI PurchasePetSlot", "Mng_Popup PurchaseCoinFree",
-			"Popup_Pets PurchasePet1", "Popup_Characters PurchaseCharacter 1" })
-			Assert.Throws<System.Exception>(() => Program.Run(("send " + Call).Split(' ')));
+		foreach(string Call in new[] { "Mng_Market PurchaseRandomGoldBox", "Mng_Market UpgradeWeapon", "Mng_MainUI PurchasePetSlot", "Mng_Popup PurchaseCoinFree" })
+			NoButton(Call);
 		Assert.Equal(1000, GameData.user.Gold.get());
 		Assert.Equal(0, GameData.user.PetSlot.get());
 

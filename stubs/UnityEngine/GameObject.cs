@@ -17,6 +17,9 @@ namespace UnityEngine
 		internal bool m_ActiveSelf = true;
 		internal bool m_AssetRoot;
 		internal bool m_DontDestroy;
+		// When it was made or last set active: the host's order of what came on screen.
+		internal long m_ShownAt = ++s_Shown;
+		static long s_Shown;
 		string m_Tag = "Untagged";
 		public int layer;
 
@@ -80,6 +83,7 @@ namespace UnityEngine
 		public void SetActive(bool value)
 		{
 			if (m_ActiveSelf == value) return;
+			if (value) m_ShownAt = ++s_Shown;
 			bool was = activeInHierarchy;
 			m_ActiveSelf = value;
 			bool now = activeInHierarchy;

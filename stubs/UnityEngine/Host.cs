@@ -107,6 +107,14 @@ namespace UnityEngine
 			return list.ToArray();
 		}
 
+		// When the object came on screen: the latest time it or one of its parents was made or set active.
+		public static long ShownAt(GameObject go)
+		{
+			long at = 0;
+			for (Transform t = go.transform; t != null; t = t.m_Parent) at = Math.Max(at, t.m_GameObject.m_ShownAt);
+			return at;
+		}
+
 		public static void SetScreen(int width, int height)
 		{
 			Screen.s_Width = width;
