@@ -83,7 +83,8 @@ public static class Program
 			.Where(c => c.scriptWithMethodToInvoke != null && c.scriptWithMethodToInvoke.GetType().Name == ClassName && c.methodToInvoke == Method).ToArray();
 		if(Controls.Length == 0)
 			throw new Exception("no button on the screen wired to " + ClassName + " " + Method);
-		Press(Controls.FirstOrDefault(c => !IsCovered(c)) ?? throw new Exception("a box covers the button wired to " + ClassName + " " + Method), Arg);
+		Transform Front = FrontBox();
+		Press(Controls.FirstOrDefault(c => !IsCovered(c, Front)) ?? throw new Exception("a box covers the button wired to " + ClassName + " " + Method), Arg);
 	}
 
 	/// <summary>
@@ -94,7 +95,7 @@ public static class Program
 	{
 		AutoSpriteControlBase Control = Host.Objects().Where(o => o.activeInHierarchy && (o.name == Path || (o.transform.parent != null && o.transform.parent.name + "/" + o.name == Path)))
 			.Select(o => o.GetComponent<AutoSpriteControlBase>()).FirstOrDefault(c => c != null) ?? throw new Exception("no control " + Path);
-		if(IsCovered(Control))
+		if(IsCovered(Control, FrontBox()))
 			throw new Exception("a box covers " + Path);
 		Press(Control, null);
 	}
@@ -122,13 +123,20 @@ public static class Program
 	}
 
 	/// <summary>
-	/// Whether a box covers the control: of the open boxes and popups that carry a BtnBlock, the one
-	/// opened last is in front, and a tap lands on its block unless the control is inside it.
+	/// The box in front: of the open boxes and popups that carry a BtnBlock, the one opened last; null
+	/// when none is open.
 	/// </summary>
-	static bool IsCovered(AutoSpriteControlBase Control)
+	static Transform FrontBox()
 	{
-		GameObject Front = Host.Objects().Where(o => o.activeInHierarchy && o.GetComponent<BtnBlock>() != null).OrderBy(Host.ShownAt).LastOrDefault();
-		return Front != null && !Control.transform.IsChildOf(Front.transform.parent);
+		return Host.Objects().Where(o => o.activeInHierarchy && o.GetComponent<BtnBlock>() != null).OrderBy(Host.ShownAt).LastOrDefault()?.transform.parent;
+	}
+
+	/// <summary>
+	/// Whether the box in front covers the control: a tap lands on its block unless the control is inside it.
+	/// </summary>
+	static bool IsCovered(AutoSpriteControlBase Control, Transform Front)
+	{
+		return Front != null && !Control.transform.IsChildOf(Front);
 	}
 
 	static bool IsDisabled(AutoSpriteControlBase Control)
@@ -143,6 +151,7 @@ public static class Program
 	public static string Show()
 	{
 		System.Text.StringBuilder Sb = new System.Text.StringBuilder();
+		Transform Front = FrontBox();
 		foreach(GameObject Go in Host.Objects().Where(o => o.activeInHierarchy))
 		{
 			foreach(MonoBehaviour Mb in Go.GetComponents<MonoBehaviour>())
@@ -152,7 +161,7 @@ public static class Program
 					Sb.AppendLine("[" + Name + "]");
 				else if(Mb is SpriteText Label && !Label.IsHidden() && !string.IsNullOrEmpty(Label.Text))
 					Sb.AppendLine(Go.name + ": " + Label.Text);
-				else if(Mb is AutoSpriteControlBase Button && !Button.IsHidden() && Button.scriptWithMethodToInvoke != null && !IsCovered(Button))
+				else if(Mb is AutoSpriteControlBase Button && !Button.IsHidden() && Button.scriptWithMethodToInvoke != null && !IsCovered(Button, Front))
 					Sb.AppendLine(Go.name + " (send " + Button.scriptWithMethodToInvoke.GetType().Name + " " + Button.methodToInvoke
 						+ (IsDisabled(Button) ? ", disabled" : "") + ")" + (string.IsNullOrEmpty(Button.Text) ? "" : ": " + Button.Text));
 				else if(Mb is AutoSpriteControlBase Control && !Control.IsHidden() && !string.IsNullOrEmpty(Control.Text))
