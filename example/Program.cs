@@ -132,11 +132,12 @@ public static class Program
 	}
 
 	/// <summary>
-	/// Whether the box in front covers the control: a tap lands on its block unless the control is inside it.
+	/// Whether the box in front covers the control: a tap lands on its block unless the control is inside
+	/// it, or the game has taken it out to the top of the scene, over the screen (the zoomed screenshot).
 	/// </summary>
 	static bool IsCovered(AutoSpriteControlBase Control, Transform Front)
 	{
-		return Front != null && !Control.transform.IsChildOf(Front);
+		return Front != null && Control.transform.parent != null && !Control.transform.IsChildOf(Front);
 	}
 
 	static bool IsDisabled(AutoSpriteControlBase Control)

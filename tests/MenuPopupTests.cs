@@ -180,7 +180,7 @@ public class MenuPopupTests : GameTest
 	}
 
 	[Fact]
-	public void RecordsShowBestScoresGamesAverageAndTheBestRunsScreenshot()
+	public void RecordsShowBestScoresGamesAverageAndTheBestRunsScreenshotWhichZoomsInAndOut()
 	{
 		LaunchAsPlayer(() =>
 		{
@@ -204,7 +204,16 @@ public class MenuPopupTests : GameTest
 		Application.CaptureScreenshot("HighLightScreenshot.png");
 		Launch();
 		Send("Mng_Popup", "ShowPopupRecords");
-		Assert.NotNull(Find<Popup_Record>().Btn_ScreenShot.texture);
+		Records = Find<Popup_Record>();
+		Assert.NotNull(Records.Btn_ScreenShot.texture);
+		Send("Popup_Record", "Click_BtnScreenShot");
+		Host.Run(2f);
+		Assert.Null(Records.Btn_ScreenShot.transform.parent);
+		Send("Popup_Record", "Click_BtnScreenShot");
+		Host.Run(2f);
+		Send("Popup_Record", "ClosePopup");
+		Host.Run(1f);
+		Assert.Null(Find<Popup_Record>());
 	}
 
 	[Fact]
