@@ -79,7 +79,7 @@ public class CoinEffect: MonoBehaviour
 			} else {
 				transform.localScale = new Vector3(transform.localScale.x + Time.deltaTime * 3f, transform.localScale.y - Time.deltaTime * 6f, 1f);
 			
-				if (transform.localScale.y > 0.1f) {
+				if (transform.localScale.y < 0.1f) {
 					LoadScene = true;
 					Application.LoadLevel("3_Play");
 				}

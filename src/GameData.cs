@@ -396,11 +396,11 @@ public class GameData : MonoBehaviour
 		if(list == null) list = new ArrayList();
 
 		Hashtable ht = new Hashtable();
-		ht["Hard"] = pet.Type;
-		ht["Easy"] = pet.Class;
+		ht["Hard"] = pet.Type.get();
+		ht["Easy"] = pet.Class.get();
 		list.Add(ht);
 
-		JSONParser.setDictionary("Pet", list);
+		JSONParser.setDictionary("DailyMission", list);
 	}
 
 
@@ -1080,7 +1080,8 @@ public class GameData : MonoBehaviour
 		}
 		catch
 		{
-			SetInitialData();
+			// A save that misses a field partway is taken as one that does not decode.
+			LoadGameData("error");
 		}
 	}
 

@@ -25,7 +25,7 @@ public class GameManager : MonoBehaviour
         Btn_Pause.SetActive(false);
     }
 
-    void FixedUpdate()
+    void Update()
     {
         if (Input.GetKeyDown(KeyCode.Escape))
             CreatePopopPause();

@@ -83,8 +83,9 @@ public class ItemBook : MonoBehaviour
 
         if (Mng_Timer.PlayTime > FinishTime - 1.0f)
         {
-            // Fades out only from full transparency at 0, to stop repeat fades every frame.
-            if (PS_BlackBG.Color.a == 0.0f)
+            // Fades out only from full opacity at 1, where the fade-in ends, to stop repeat fades
+            // every frame.
+            if (PS_BlackBG.Color.a == 1.0f)
                 FadeOut();
         }
 

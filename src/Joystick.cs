@@ -144,9 +144,9 @@ public class Joystick : MonoBehaviour
         if (radiusThumbArea <= 0f)
             radiusThumbArea = transformThumbArea.localScale.x * Screen.width / 2.0f;
 
-        // The area centre starts in scaled transform units. showThumbArea replaces it with centred
-        // pixel coordinates on the first touch.
-        positionInitialThumbArea = new Vector2(transformThumbArea.position.x * Screen.width, transformThumbArea.position.y * Screen.height);
+        // The area centre starts where the area is placed, in the centred pixel coordinates that
+        // showThumbArea and showThumbFinger use.
+        positionInitialThumbArea = new Vector2(transformThumbArea.position.x, transformThumbArea.position.y);
         
         if (!isThumbAreaAlwaysVisible)
         {
@@ -510,9 +510,10 @@ public class Joystick : MonoBehaviour
                 }
             }
 
-            // If no finger in this frame is on the stick, it is released. This covers the case
-            // where the owning finger has lifted while others remain down.
-            if (hasTouchOnButton == false)
+            // If no finger in this frame is on the stick, a stick that holds one is released. This
+            // covers the case where the owning finger has lifted while others remain down; an idle
+            // stick, or one the loop has just released, is not reset again.
+            if (hasTouchOnButton == false && lastFingerId != -1)
             {
                 Reset();
                 isResetPreviously = true;

@@ -519,8 +519,8 @@ public class Mng_Market:MonoBehaviour {
 		}
 		
 		// These checks run in order gold, cash, money. Each one clears the others, so a later
-		// non-zero price would win.
-		if(PriceGold.get()>0){
+		// non-zero price would win. A free unlock, with no price at all, shows a gold price of 0.
+		if(PriceGold.get()>0 || (PriceCash.get()==0 && PriceMoney==0)){
 			PriceCash.set(0);
 			PriceMoney = 0;
 			

@@ -190,7 +190,8 @@ public class Mng_Score : MonoBehaviour
 		}
 	}
 	/// <summary>
-	/// The gauge is frozen during fever. On reaching 1 it empties and fever starts.
+	/// The gauge is frozen during fever. On reaching 1 it empties and fever starts; the small margin
+	/// lets float steps such as 100 × 0.01, which add up to just under 1, reach it.
 	/// </summary>
 	void FillFeverGauge(float TmpGauge)
 	{
@@ -198,7 +199,7 @@ public class Mng_Score : MonoBehaviour
 			return;
 		
 		FeverGauge += TmpGauge;
-		if(FeverGauge >= 1)
+		if(FeverGauge >= 1 - 0.0001f)
 		{
 			FeverGauge	= 0;
 			StartFever();

@@ -89,9 +89,9 @@ public class NormalEnemyParent : EnemiesParents
                 if (AttackPlayer(0.4f))
                 {
                     var tmpPS = gameObject.GetComponent<PackedSprite>();
-                    // Uses sprite animation 1 as the attack clip. The Length check only guarantees
-                    // at least one animation, so the sprite is assumed to have index 1.
-                    if (tmpPS != null && tmpPS.animations.Length > 0)
+                    // Uses sprite animation 1 as the attack clip; a sprite without one dies at
+                    // once.
+                    if (tmpPS != null && tmpPS.animations.Length > 1)
                     {
                         enemyState = EnemyState.Attack;
                         SphereCollider tmpCol = gameObject.GetComponent<SphereCollider>();

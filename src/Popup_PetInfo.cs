@@ -36,6 +36,9 @@ public class Popup_PetInfo : PopupParent {
 				PS_Class.gameObject.SetActive(true);
 				PS_Class.PlayAnim(TmpPet.Class.get());
 			}
+			else {
+				PS_Class.gameObject.SetActive(false);
+			}
 			Lbl_ClassExplanation.Text = Localization.instance.Get(Mng_Text.CombineString("ClassExplanation", TmpPet.Class.get().ToString()));
 
 			// A pet is equipped if it fills either slot, and that decides whether the equipped or

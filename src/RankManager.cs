@@ -130,7 +130,7 @@ public class RankManager : MonoBehaviour {
 		}
 		string jsonString = "{\"MyRank\":\"" + My_Rank 
 			+ "\",\"MyScore\":\"" + My_Score.ToString()
-				+ "\",\"MyID\":\"" + My_ID
+				+ "\",\"MyID\":\"" + My_ID.Replace("\\", "\\\\").Replace("\"", "\\\"")
 				+ "\",\"MyDevice\":\"" + My_Device
 				+ "\",\"RankLists\":[";
 		for( int i = 0; i < rank_list.Count; i++){
@@ -140,7 +140,7 @@ public class RankManager : MonoBehaviour {
 			}
 			jsonString += "{\"Rank\":\"" + temp_rank.Rank.ToString() +
 				"\",\"Score\":\""+ temp_rank.Score.ToString() +
-					"\",\"ID\":\"" + temp_rank.ID + "\"" +
+					"\",\"ID\":\"" + temp_rank.ID.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"" +
 					",\"DeviceID\":\"" + temp_rank.DeviceID + "\"}";
 		}
 		jsonString += "]}";

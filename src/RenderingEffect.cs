@@ -81,7 +81,7 @@ public class RenderingEffect : MonoBehaviour {
 			TmpColor.a = alphaInitial + ((1f - alphaInitial) * timePercent);
 			PS.Color = TmpColor;
 
-			yield return new WaitForSeconds(0.01f);
+			yield return null;
 		}
 		
 		// The last step can overshoot, so alpha is snapped to exactly 1. A zero fade time ends
@@ -109,7 +109,7 @@ public class RenderingEffect : MonoBehaviour {
 			TmpColor.a = alphaInitial + ((1f - alphaInitial) * timePercent);
 			ST.Color = TmpColor;
 			
-			yield return new WaitForSeconds(0.01f);
+			yield return null;
 		}
 
 		if(ST != null)
@@ -151,7 +151,7 @@ public class RenderingEffect : MonoBehaviour {
 			TmpColor.a = alphaInitial - (alphaInitial * timePercent);
 			PS.Color = TmpColor;
 
-			yield return new WaitForSeconds(0.01f);
+			yield return null;
 		}
 
 		if(PS != null)
@@ -177,7 +177,7 @@ public class RenderingEffect : MonoBehaviour {
 			TmpColor.a = alphaInitial - (alphaInitial * timePercent);
 			ST.Color = TmpColor;
 			
-			yield return new WaitForSeconds(0.01f);
+			yield return null;
 		}
 
 		if(ST != null)

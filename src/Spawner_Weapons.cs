@@ -63,14 +63,20 @@ public class Spawner_Weapons : MonoBehaviour
 			return;
 		}
 
+		// With no weapon owned there is none to place.
+		if (weapon.Bomb.get() + weapon.Tornado.get() + weapon.Laser.get() + weapon.PowerShot.get() + weapon.Suicide.get() + weapon.Shark.get()
+			+ weapon.Whirlpool.get() + weapon.Fire.get() + weapon.Freeze.get() + weapon.Timer.get() + weapon.Electricity.get() + weapon.Harpoon.get() <= 0)
+		{
+			return;
+		}
+
 		// Counted before the pick loop, so the fever check below sees this icon.
 		CountOfWeaponIcons += 1;//현재 생성 중인 무기 수 증가
 
 		//가지고 있는 무기 중 하나 선정
 		int IndexOfWeaponToSpawn = 0;
 		bool Confirm = false;
-		// Loops until a random index maps to an owned weapon; if none is owned, or the index has
-		// no case, it never ends.
+		// Loops until a random index maps to an owned weapon; one is owned, as checked above.
 		while (true) 
 		{
 			IndexOfWeaponToSpawn = Random.Range (0, Pf_WeaponIcons.Length);

@@ -22,11 +22,11 @@ public class UILocalize : MonoBehaviour
 
 	/// <summary>
 	/// Runs again on enable only if the language changed since the last Localize, for example while
-	/// the object was disabled.
+	/// the object was disabled. Without a localization it does nothing, as Start.
 	/// </summary>
 	void OnEnable ()
 	{
-		if (lastLanguage != Localization.instance.currentLanguage)
+		if (Localization.instance != null && lastLanguage != Localization.instance.currentLanguage)
 			Localize();
 	}
 

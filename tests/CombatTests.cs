@@ -51,6 +51,14 @@ public class CombatTests : GameTest
 		Assert.Equal(0, Mng_Score.instance.CurrentCombo);
 		Host.Run(1);
 		Assert.False(PlayerHealth.instance.PS_RedAlert.gameObject.activeSelf);
+
+		// One whose sprite has no attack animation does its damage and dies at once.
+		GameObject Plain = Spawn("Prefabs/Play/Enemies/NormalEnemy0", Player.TfMy.position + new Vector3(30, 0, 0));
+		PackedSprite Sprite = Plain.GetComponent<PackedSprite>();
+		Sprite.animations = new[] { Sprite.animations[0] };
+		Host.Step();
+		Assert.Equal(0.2f, PlayerHealth.instance.GetCurrentHealth(), 1);
+		Assert.True(Plain == null);
 	}
 
 	[Fact]
@@ -140,6 +148,16 @@ public class CombatTests : GameTest
 		Assert.True(Mng_Score.instance.Cnt_NormalEnemies >= 1);
 		Host.Run(1);
 		Assert.True(Bomb == null);
+
+		// With no weapon owned, none is placed and play goes on.
+		StartRound(() =>
+		{
+			GameData.weapon.Bomb.set(0);
+			GameData.weapon.Tornado.set(0);
+		}, false);
+		Assert.True(System.Threading.Tasks.Task.Run(() => Host.Run(12)).Wait(60000), "play froze");
+		Assert.Equal(GameState.Play, GameManager.gameState);
+		Assert.Null(Find<WeaponIcon>());
 	}
 
 	[Fact]

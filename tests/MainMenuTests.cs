@@ -166,9 +166,17 @@ public class MainMenuTests : GameTest
 
 		Assert.Equal(5, GameData.user.Coin.get());
 		Assert.True(DateTime.Now - GameData.user.LastChargingTime < TimeSpan.FromMinutes(1));
-		Assert.NotNull(Find<CoinEffect>());
-		Host.Run(4f);
+		CoinEffect Effect = Find<CoinEffect>();
+		Assert.NotNull(Effect);
+		// It rises, then squashes before "3_Play" loads.
+		float Height = Effect.transform.localScale.y, LastHeight = Height;
+		for(int i = 0; i < 250 && Application.loadedLevelName != "3_Play"; i++)
+		{
+			LastHeight = Effect.transform.localScale.y;
+			Host.Step();
+		}
 		Assert.Equal("3_Play", Application.loadedLevelName);
+		Assert.True(LastHeight < Height / 2);
 	}
 
 	[Fact]

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -41,6 +42,19 @@ public class StartTests : GameTest
 		Send("MessageBox_InsertID", "Click_BtnOK");
 		Send("MessageBox", "Click_BtnOK");
 		Assert.Null(Find<MessageBox>());
+
+		// A save that misses a field partway (a pet's code) starts afresh too, with nothing of it kept.
+		GameData.PurchaseGold(500, 0);
+		GameData.PurchasePet(0, 0, 1, "Pet0");
+		Hashtable Data = (Hashtable)Procurios.Public.JSON.JsonDecode(Mng_Encryption.Instance.GetDecodeData(PlayerPrefs.GetString("GameData", "")));
+		((Hashtable)((ArrayList)Data["Pets"])[0]).Remove("Code");
+		PlayerPrefs.SetString("GameData", GameData.GetEncrytString(Procurios.Public.JSON.JsonEncode(Data)));
+		Launch();
+
+		Assert.Equal(1000, GameData.user.Gold.get());
+		Assert.Equal(3, GameData.characters.Count);
+		Assert.Empty(GameData.pets);
+		Assert.Contains(Localization.instance.Get("ErrorDecode"), Program.Show());
 	}
 
 	[Fact]
