@@ -120,7 +120,7 @@ public class Fever : MonoBehaviour
         InitAudio();
 
         // With the upgrade the first expiry turns into a second phase instead of ending.
-        if (GameManager.items.UpgradedFever.@get() > 0)
+        if (GameManager.items.UpgradedFever.get() > 0)
             Revival = true;
     }
 

@@ -84,9 +84,9 @@ public class GameManager : MonoBehaviour
             PlayerHealth.instance.CreateVehicle(TmpData);
 
             // Type 1 grants one free revival; type 2 adds 10% speed.
-            if (TmpData.Type.@get() == 1)
+            if (TmpData.Type.get() == 1)
                 RevivalWithVehicle = true;
-            else if (TmpData.Type.@get() == 2)
+            else if (TmpData.Type.get() == 2)
                 TmpRateOfMovingSpeed = 0.10f;
 
             Controller_Pet[] Controller_Supporters = FindObjectsOfType(typeof(Controller_Pet)) as Controller_Pet[];
@@ -144,9 +144,9 @@ public class GameManager : MonoBehaviour
             GameData.item = items;
         }
 
-        bool TmpCondition1 = GameManager.items.Book.@get() > 0;
-        bool TmpCondition2 = GameManager.items.MovingSpeed.@get() > 0;
-        bool TmpCondition3 = GameManager.items.Small.@get() > 0;
+        bool TmpCondition1 = GameManager.items.Book.get() > 0;
+        bool TmpCondition2 = GameManager.items.MovingSpeed.get() > 0;
+        bool TmpCondition3 = GameManager.items.Small.get() > 0;
 
         if (TmpCondition1 == true || TmpCondition2 == true || TmpCondition3 == true)
         {
@@ -397,7 +397,7 @@ public class GameManager : MonoBehaviour
         bool TmpAvailable = true;
         // Unavailable when none are owned, already used, or the held random item will grant it
         // anyway.
-        if (items.FinalFlight.@get() <= 0 || IsUsedFinalFlight == true || RandomItemIndex == 3)
+        if (items.FinalFlight.get() <= 0 || IsUsedFinalFlight == true || RandomItemIndex == 3)
             TmpAvailable = false;
         return TmpAvailable;
     }
@@ -414,10 +414,10 @@ public class GameManager : MonoBehaviour
             {
                 for (int j = 0; j < GameData.characters.Count; j++)
                 {
-                    if (i == GameData.characters[j].Type.@get())
+                    if (i == GameData.characters[j].Type.get())
                     {
-                        int TmpCount = GameData.characters[j].Count.@get();
-                        if (GameData.characters[j].Type.@get() == 0)
+                        int TmpCount = GameData.characters[j].Count.get();
+                        if (GameData.characters[j].Type.get() == 0)
                             TmpCount = 100;
 
                         if (TmpCount > 0)
@@ -429,7 +429,7 @@ public class GameManager : MonoBehaviour
             }
         }
 
-        bool TmpCondition1 = GameManager.items.Baton.@get() > 0;
+        bool TmpCondition1 = GameManager.items.Baton.get() > 0;
         bool TmpCondition2 = TmpCountOfOtherCharacter > 0;
 
         if (TmpCondition1 == false || IsUsedBatonTouch == true || TmpCondition2 == false)
@@ -455,10 +455,10 @@ public class GameManager : MonoBehaviour
         int TmpScore = Mng_Score.instance.GetCurrentTotalScore();
 
         // Level bonus is 1% per level: 1000 points at level 10 give 1100.
-        TmpScore = (int)(TmpScore * (1 + 0.01f * GameData.user.Level.@get()));
+        TmpScore = (int)(TmpScore * (1 + 0.01f * GameData.user.Level.get()));
 
         // Takes a screenshot only when the run beats the best total score.
-        if (TmpScore > GameData.@record.GetBestTotalScore())
+        if (TmpScore > GameData.record.GetBestTotalScore())
         {
             string screenShotName = "HighLightScreenshot.png";
             Application.CaptureScreenshot(screenShotName);

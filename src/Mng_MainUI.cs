@@ -85,12 +85,12 @@ public class Mng_MainUI : MonoBehaviour
                     if (DayLogin == 1)
                     {
                         GameData.user.Continuity.Add(1);
-                        if(GameData.user.Continuity.@get() > 7)
-                        { GameData.user.Continuity.@set(0); }
+                        if(GameData.user.Continuity.get() > 7)
+                        { GameData.user.Continuity.set(0); }
                     }
                     else
                     {
-                        GameData.user.Continuity.@set(0);
+                        GameData.user.Continuity.set(0);
                     }
                     
                     popupDailyGift.ShowPopup();
@@ -103,7 +103,7 @@ public class Mng_MainUI : MonoBehaviour
                 }
                 else
                 {
-                    int bonusCount = GameData.user.BonusCount.@get();
+                    int bonusCount = GameData.user.BonusCount.get();
 
                     // Bonus popups appear one per launch, in a fixed order of bonus indexes by
                     // BonusCount, and only on launches that are not the first of the day.
@@ -145,7 +145,7 @@ public class Mng_MainUI : MonoBehaviour
 
                     // The last bonus waits until level 3, and BonusCount then goes to 10, so it is
                     // shown only once.
-                    if (GameData.user.Level.@get() >= 3 && bonusCount == 9) // 레벨이 3 이상이고 9번 검사를 안했다면.
+                    if (GameData.user.Level.get() >= 3 && bonusCount == 9) // 레벨이 3 이상이고 9번 검사를 안했다면.
                     {
                         // 텍스트 보여주기만 하면됨.
                         GetBonus(9);
@@ -197,9 +197,9 @@ public class Mng_MainUI : MonoBehaviour
         for (int i = 0; i < 2; i++)
         {
             Lbl_Gold[i].Text
-                = GameData.user.Gold.@get().ToString("N0");
+                = GameData.user.Gold.get().ToString("N0");
             Lbl_Cash[i].Text
-                = GameData.user.Cash.@get().ToString("N0");
+                = GameData.user.Cash.get().ToString("N0");
         }
     }
 
@@ -212,7 +212,7 @@ public class Mng_MainUI : MonoBehaviour
         
         for (int i = 0; i < PS_Coin.Length; i++)
         {
-            if (i < GameData.user.Coin.@get())
+            if (i < GameData.user.Coin.get())
             {
                 PS_Coin[i].PlayAnim(1);
             }
@@ -225,16 +225,16 @@ public class Mng_MainUI : MonoBehaviour
         if (Lbl_CoinInMarket.gameObject.activeInHierarchy)
         {
             Lbl_CoinInMarket.Text
-                = GameData.user.Coin.@get().ToString("N0");
+                = GameData.user.Coin.get().ToString("N0");
         }
 
         #region 타이머
         // At 6 or more coins the timer stops; coins above 6 show as "+n" and exactly 6 shows
         // "Max".
-        if (GameData.user.Coin.@get() >= 6)
+        if (GameData.user.Coin.get() >= 6)
         {
             // 플러스 해서 0보다 크면 출력하고 아니면.
-            int plus = GameData.user.Coin.@get() - 6;
+            int plus = GameData.user.Coin.get() - 6;
             if (plus > 0)
             {
                 Lbl_Time.Text = Mng_Text.CombineString("+", plus.ToString());
@@ -256,7 +256,7 @@ public class Mng_MainUI : MonoBehaviour
                 // 몇분 되었는지.
                 int Amount = (int)(tSpan.TotalMinutes / 10);
                 // Timed refill never takes the coin count above 6.
-                int max = 6 - GameData.user.Coin.@get();
+                int max = 6 - GameData.user.Coin.get();
                 if (Amount > max)
                 {
                     Amount = max;
@@ -292,7 +292,7 @@ public class Mng_MainUI : MonoBehaviour
         }
 
         // The free-coin offer shows only when no coins are left.
-        if (GameData.user.Coin.@get() <= 0)
+        if (GameData.user.Coin.get() <= 0)
         {
             GO_CoinFree.SetActive(true);
         }
@@ -339,7 +339,7 @@ public class Mng_MainUI : MonoBehaviour
         // A negative index means the selected character was not found, and nothing happens.
         if (index >= 0)
         {
-            int Coin = GameData.user.Coin.@get();
+            int Coin = GameData.user.Coin.get();
 
             // 부족한게 없다면.
             if (Coin > 0)
@@ -347,7 +347,7 @@ public class Mng_MainUI : MonoBehaviour
                 #region 코인 소비하기
                 // At exactly 6 coins the refill timer was stopped, so the max-coin path takes the
                 // server time, presumably to start the timer again.
-                if (GameData.user.Coin.@get() == 6)
+                if (GameData.user.Coin.get() == 6)
                 {
                     GameData.ConsumeMaxCoin(GameData.GetCurrentServerTime());
                 }
@@ -409,7 +409,7 @@ public class Mng_MainUI : MonoBehaviour
     void Click_BtnPurchasePetSlot()
     {
         // Only one pet slot can be bought; once PetSlot is above 0 the prompt is not shown.
-        if (GameData.user.PetSlot.@get() > 0)
+        if (GameData.user.PetSlot.get() > 0)
         {
             return;
         }
@@ -430,7 +430,7 @@ public class Mng_MainUI : MonoBehaviour
     // 구매한 후 실행되야합니다.
     void PurchasePetSlot()
     {
-        GameData.user.PetSlot.@set(1);
+        GameData.user.PetSlot.set(1);
         GameData.SaveGameData();
 
         instance.MngMainMenu.RenewUI_SelectedPetImage();
