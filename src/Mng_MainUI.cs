@@ -231,10 +231,10 @@ public class Mng_MainUI : MonoBehaviour
         #region 타이머
         // At 6 or more coins the timer stops; coins above 6 show as "+n" and exactly 6 shows
         // "Max".
-        if (GameData.user.Coin.get() >= 6)
+        if (GameData.user.Coin.get() >= CV.MaxCountOfCoins)
         {
             // 플러스 해서 0보다 크면 출력하고 아니면.
-            int plus = GameData.user.Coin.get() - 6;
+            int plus = GameData.user.Coin.get() - CV.MaxCountOfCoins;
             if (plus > 0)
             {
                 Lbl_Time.Text = Mng_Text.CombineString("+", plus.ToString());
@@ -254,9 +254,9 @@ public class Mng_MainUI : MonoBehaviour
             if (tSpan.TotalSeconds >= 600)
             {
                 // 몇분 되었는지.
-                int Amount = (int)(tSpan.TotalMinutes / 10);
+                int Amount = (int)(tSpan.TotalMinutes / CV.ChargingMinuteOfCoin);
                 // Timed refill never takes the coin count above 6.
-                int max = 6 - GameData.user.Coin.get();
+                int max = CV.MaxCountOfCoins - GameData.user.Coin.get();
                 if (Amount > max)
                 {
                     Amount = max;
@@ -347,7 +347,7 @@ public class Mng_MainUI : MonoBehaviour
                 #region 코인 소비하기
                 // At exactly 6 coins the refill timer was stopped, so the max-coin path takes the
                 // server time, presumably to start the timer again.
-                if (GameData.user.Coin.get() == 6)
+                if (GameData.user.Coin.get() == CV.MaxCountOfCoins)
                 {
                     GameData.ConsumeMaxCoin(GameData.GetCurrentServerTime());
                 }

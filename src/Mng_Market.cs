@@ -171,18 +171,18 @@ public class Mng_Market:MonoBehaviour {
 			if(TmpWeapon!=null){
 				// Weapon levels run 0 to 10, and the bar shows level/10. For example, level 3
 				// gives 0.3. Level 0 counts as locked.
-				Prg_LevelOfWeapon[0].Value = (float)TmpWeapon.Bomb.get()/10;
-				Prg_LevelOfWeapon[1].Value = (float)TmpWeapon.Tornado.get()/10;
-				Prg_LevelOfWeapon[2].Value = (float)TmpWeapon.Laser.get()/10;
-				Prg_LevelOfWeapon[3].Value = (float)TmpWeapon.PowerShot.get()/10;
-				Prg_LevelOfWeapon[4].Value = (float)TmpWeapon.Suicide.get()/10;
-				Prg_LevelOfWeapon[5].Value = (float)TmpWeapon.Shark.get()/10;
-				Prg_LevelOfWeapon[6].Value = (float)TmpWeapon.Whirlpool.get()/10;
-				Prg_LevelOfWeapon[7].Value = (float)TmpWeapon.Fire.get()/10;
-				Prg_LevelOfWeapon[8].Value = (float)TmpWeapon.Freeze.get()/10;
-				Prg_LevelOfWeapon[9].Value = (float)TmpWeapon.Timer.get()/10;
-				Prg_LevelOfWeapon[10].Value = (float)TmpWeapon.Electricity.get()/10;
-				Prg_LevelOfWeapon[11].Value = (float)TmpWeapon.Harpoon.get()/10;
+				Prg_LevelOfWeapon[0].Value = (float)TmpWeapon.Bomb.get()/ConstVariables.MaxLevelOfWeapons;
+				Prg_LevelOfWeapon[1].Value = (float)TmpWeapon.Tornado.get()/ConstVariables.MaxLevelOfWeapons;
+				Prg_LevelOfWeapon[2].Value = (float)TmpWeapon.Laser.get()/ConstVariables.MaxLevelOfWeapons;
+				Prg_LevelOfWeapon[3].Value = (float)TmpWeapon.PowerShot.get()/ConstVariables.MaxLevelOfWeapons;
+				Prg_LevelOfWeapon[4].Value = (float)TmpWeapon.Suicide.get()/ConstVariables.MaxLevelOfWeapons;
+				Prg_LevelOfWeapon[5].Value = (float)TmpWeapon.Shark.get()/ConstVariables.MaxLevelOfWeapons;
+				Prg_LevelOfWeapon[6].Value = (float)TmpWeapon.Whirlpool.get()/ConstVariables.MaxLevelOfWeapons;
+				Prg_LevelOfWeapon[7].Value = (float)TmpWeapon.Fire.get()/ConstVariables.MaxLevelOfWeapons;
+				Prg_LevelOfWeapon[8].Value = (float)TmpWeapon.Freeze.get()/ConstVariables.MaxLevelOfWeapons;
+				Prg_LevelOfWeapon[9].Value = (float)TmpWeapon.Timer.get()/ConstVariables.MaxLevelOfWeapons;
+				Prg_LevelOfWeapon[10].Value = (float)TmpWeapon.Electricity.get()/ConstVariables.MaxLevelOfWeapons;
+				Prg_LevelOfWeapon[11].Value = (float)TmpWeapon.Harpoon.get()/ConstVariables.MaxLevelOfWeapons;
 				
 				// This ends as the highest-index unlocked weapon, where the "new" marker is
 				// placed. If nothing is unlocked it stays at weapon 0.
@@ -417,7 +417,7 @@ public class Mng_Market:MonoBehaviour {
 				case 11: TmpLevelOfWeapon = TmpWeapon.Harpoon.get(); break;
 				}
 				
-				Prg_Level.Value = (float)TmpLevelOfWeapon/10;
+				Prg_Level.Value = (float)TmpLevelOfWeapon/ConstVariables.MaxLevelOfWeapons;
 				Prg_Level.Hide(false);
 				
 				if(TmpLevelOfWeapon>0){

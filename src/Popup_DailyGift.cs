@@ -7,13 +7,13 @@ public class Popup_DailyGift : PopupParent {
 	
 	public override void Renew() {
 		// These labels must match the GiftPrice table below, one entry per streak day from 1 to 7.
-		Lbl_Price[0].Text = 200.ToString("N0");
-		Lbl_Price[1].Text = 500.ToString("N0");
-		Lbl_Price[2].Text = 1000.ToString("N0");
-		Lbl_Price[3].Text = 1200.ToString("N0");
-		Lbl_Price[4].Text = 1200.ToString("N0");
-		Lbl_Price[5].Text = 1200.ToString("N0");
-		Lbl_Price[6].Text = 2500.ToString("N0");
+		Lbl_Price[0].Text = CVPrice.DailyReward0.ToString("N0");
+		Lbl_Price[1].Text = CVPrice.DailyReward1.ToString("N0");
+		Lbl_Price[2].Text = CVPrice.DailyReward2.ToString("N0");
+		Lbl_Price[3].Text = CVPrice.DailyReward3.ToString("N0");
+		Lbl_Price[4].Text = CVPrice.DailyReward4.ToString("N0");
+		Lbl_Price[5].Text = CVPrice.DailyReward5.ToString("N0");
+		Lbl_Price[6].Text = CVPrice.DailyReward6.ToString("N0");
 
 		Lbl_ContinuityDay.Text = GameData.user.Continuity.get().ToString();
 		// Day 1 of the streak maps to index 0. Streaks longer than the label count stay on the
@@ -31,25 +31,25 @@ public class Popup_DailyGift : PopupParent {
 			int GiftPrice = 0;
 			switch(SelectedGiftIndex) {
 			case 0:
-				GiftPrice = 200;
+				GiftPrice = CVPrice.DailyReward0;
 				break;
 			case 1:
-				GiftPrice = 500;
+				GiftPrice = CVPrice.DailyReward1;
 				break;
 			case 2:
-				GiftPrice = 1000;
+				GiftPrice = CVPrice.DailyReward2;
 				break;
 			case 3:
-				GiftPrice = 1200;
+				GiftPrice = CVPrice.DailyReward3;
 				break;
 			case 4:
-				GiftPrice = 1200;
+				GiftPrice = CVPrice.DailyReward4;
 				break;
 			case 5:
-				GiftPrice = 1200;
+				GiftPrice = CVPrice.DailyReward5;
 				break;
 			case 6:
-				GiftPrice = 2500;
+				GiftPrice = CVPrice.DailyReward6;
 				break;
 			}
 			// PurchaseGold is called with a positive amount here, which adds gold.

@@ -89,7 +89,7 @@ public class WeaponParent : MonoBehaviour {
 		// Returns 5 on a critical hit and 0 otherwise. Because of <=, a chance of 0 can still
 		// trigger when Random.Range returns exactly 0.
 		if(Random.Range(0f, 1f) <= PlayerHealth.instance.Ability_C){
-			CriticalPower = 5;
+			CriticalPower = ConstVariables.PowerOfCritical;
 
 			// The camera zoom is skipped when criticals are frequent (0.3 or more), which avoids
 			// constant zooming.
