@@ -414,8 +414,7 @@ public class GameData : MonoBehaviour
 	{
 		DateTime TodayDate = DateTime.ParseExact(GetCurrentServerTime().ToString("yyyyMMdd"), "yyyyMMdd", null);
 		DateTime LastLoginDate = DateTime.ParseExact(user.LastLoginTime.ToString("yyyyMMdd"), "yyyyMMdd", null);
-		TimeSpan ts = TodayDate - LastLoginDate;
-		return ts.TotalDays;
+		return (TodayDate - LastLoginDate).TotalDays;
 	}
 
 	public static void SetLastLoginDate()

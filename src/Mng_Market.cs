@@ -250,7 +250,6 @@ public class Mng_Market:MonoBehaviour {
 	
 	
 	private void RenewExplanation(){
-		ContentsExplanation TmpContents = new ContentsExplanation();
 		
 		string TmpNameKey = string.Empty;
 		string TmpSimpleKey = string.Empty;

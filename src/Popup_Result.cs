@@ -37,7 +37,7 @@ public class Popup_Result : MonoBehaviour {
 		bool TmpNomalPopup = false;
 
 		// All score fields are truncated to int before the level bonus is added.
-		int TmpTotalScore = (int)Mng_Score.instance.GetCurrentTotalScore ();
+		int TmpTotalScore = Mng_Score.instance.GetCurrentTotalScore ();
 		int TmpDestroyScore = (int)Mng_Score.instance.DestroyScore;
 		int TmpStarScore = (int)Mng_Score.instance.StarScore;
 

@@ -145,7 +145,6 @@ public class RankManager : MonoBehaviour {
 		}
 		jsonString += "]}";
 
-		string path = Application.persistentDataPath + "\\" + rank_filename;
 		writeStringToFile( jsonString, rank_filename );
 		LocalLoadRank(jsonString);
 	}
@@ -177,8 +176,7 @@ public class RankManager : MonoBehaviour {
 			param.form.AddField("SC", score.ToString());
 			string checksum = MD5.Md5Sum( My_ID + myDevice + AppKey + score.ToString() + secretCode );
 			param.form.AddField("check",checksum);
-			WebSlave ws = WebSlave.instance;
-			ws.SendMessage("CallWeb", param);		
+			WebSlave.instance.SendMessage("CallWeb", param);		
 
 		}
 	}
@@ -204,7 +202,6 @@ public class RankManager : MonoBehaviour {
 		int result = (int)j.GetValue(j["Result"]);
 		if( result == 0 )
 		{
-			string path = Application.persistentDataPath + "\\" + rank_filename;
 			writeStringToFile( param.return_value, rank_filename );
 			LocalLoadRank(param.return_value);
 		}else{
@@ -242,8 +239,7 @@ public class RankManager : MonoBehaviour {
 		param.form.AddField("AK",AppKey);
 		string checksum = MD5.Md5Sum( myDevice + AppKey + secretCode );
 		param.form.AddField("check",checksum);
-		WebSlave ws = WebSlave.instance;
-		ws.SendMessage("CallWeb", param);
+		WebSlave.instance.SendMessage("CallWeb", param);
 
 	}
 	private void RemoveDeviceFromServer( WebSlaveParam param )

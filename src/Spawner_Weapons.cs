@@ -211,8 +211,7 @@ public class Spawner_Weapons : MonoBehaviour
 	{
 		StarPattern TmpStarPattern = (StarPattern)Instantiate(SP[Random.Range(0, SP.Length)], SpawnPos, Quaternion.identity);
 
-		int MinuteOfPlayTime = Mng_Timer.MinuteOfPlayTime;
-		switch (MinuteOfPlayTime) 
+		switch (Mng_Timer.MinuteOfPlayTime) 
 		{
 			case 0:// Bronze
 				for (int i = 0; i < TmpStarPattern.Tf_Star.Length; i++) 

@@ -40,7 +40,7 @@ public class UILocalize : MonoBehaviour
 
 		Localization loc = Localization.instance;
 		string val = string.IsNullOrEmpty(key) ? string.Empty : loc.Get(key);
-		SpriteText lbl = gameObject.GetComponent<SpriteText>() as SpriteText;
+		SpriteText lbl = gameObject.GetComponent<SpriteText>();
 		if (lbl != null)
 		{
 			lbl.Text = val;
