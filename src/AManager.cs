@@ -63,8 +63,8 @@ public class AManager : MonoBehaviour {
 		//변경된 비율에 맞게 늘려준다
 		if(ScreenType != 0){ //가로 or 세로
 			if(ScreenType == 1){ //세로가 남음
-				// Example: a 640x960 target on a 768x1024 screen gives type 2, ScreenRate 768/640
-				// = 1.2 and OppositeScreenRate 1024/960 ≈ 1.07.
+				// Example: a 640x960 target on a 768x1024 screen gives type 1, ScreenRate 1024/960
+				// ≈ 1.07 and OppositeScreenRate 768/640 = 1.2.
 				ScreenRate = Screen.height / TargetDevice.y;
 				OppositeScreenRate = Screen.width / TargetDevice.x;
 			}else{ 				//가로가 남음

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The end of a round: death and its ways back (J24), then the result screen (J25).
+/// The end of a round: death and its ways back, then the result screen.
 /// </summary>
 public class ResultTests : GameTest
 {
