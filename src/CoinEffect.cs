@@ -9,13 +9,13 @@ public class CoinEffect: MonoBehaviour
 {
 	private float YAxisEnd;
 	private float Speed;
-	private bool LoadScene;
+	private bool IsLoadingScene;
 	private float timeblingFade = 1f;
 	public UIButton Btn_Block;
 	
 	void Start()
 	{
-		LoadScene = false;
+		IsLoadingScene = false;
 		
 		// The effect is drawn at z = 10 whatever depth it was spawned at.
 		Vector3 TmpPos = transform.position;
@@ -67,8 +67,8 @@ public class CoinEffect: MonoBehaviour
 
 	void FixedUpdate()
 	{
-		// LoadScene keeps Application.LoadLevel from being called again on later physics steps.
-		if (!LoadScene) {
+		// IsLoadingScene keeps Application.LoadLevel from being called again on later physics steps.
+		if (!IsLoadingScene) {
 			if (Speed > 0f) {
 				transform.Translate(0, Time.deltaTime * Speed, 0);
 			
@@ -80,7 +80,7 @@ public class CoinEffect: MonoBehaviour
 				transform.localScale = new Vector3(transform.localScale.x + Time.deltaTime * 3f, transform.localScale.y - Time.deltaTime * 6f, 1f);
 			
 				if (transform.localScale.y < 0.1f) {
-					LoadScene = true;
+					IsLoadingScene = true;
 					Application.LoadLevel("3_Play");
 				}
 			}

@@ -100,19 +100,19 @@ public class Fever : MonoBehaviour
         DeltaTime = 0.0f;
         // Base duration is 5 seconds plus each pet's Ability_F; with two pets of 1.5 the mode
         // lasts 8 seconds.
-        float TimeOfControllerSupporter = 5.0f;
+        float TimeOfFever = 5.0f;
         Controller_Pet[] Controller_Supporters = FindObjectsOfType(typeof(Controller_Pet)) as Controller_Pet[];
         if (Controller_Supporters != null)
         {
             for (int i = 0; i < Controller_Supporters.Length; i++)
             {
-                TimeOfControllerSupporter += Controller_Supporters[i].Ability_F;
+                TimeOfFever += Controller_Supporters[i].Ability_F;
             }
         }
-        FinishTime = TimeOfControllerSupporter;
+        FinishTime = TimeOfFever;
 
         if (CameraController.instance != null)
-            CameraController.instance.ZoomIn(0.6f, TimeOfControllerSupporter, 5.0f, true);
+            CameraController.instance.ZoomIn(0.6f, TimeOfFever, 5.0f, true);
 
         Instantiate(Resources.Load("Prefabs/Play/CutIn/CutIn_Fever_Character" + PlayerHealth.instance.CharacterType.ToString()), Vector3.zero, Quaternion.identity);
         FrequentFunction.PlayOneShotAudio("Audios/Play/Voice/Fever/" + PlayerHealth.instance.CharacterType.ToString());

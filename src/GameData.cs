@@ -410,7 +410,7 @@ public class GameData : MonoBehaviour
 	/// calendar days. For example, 23:59 yesterday to 00:01 today gives 1, and 0 means the player
 	/// already logged in today.
 	/// </summary>
-	public static double IsDayFirstLogin()
+	public static double GetDaysSinceLastLogin()
 	{
 		DateTime TodayDate = DateTime.ParseExact(GetCurrentServerTime().ToString("yyyyMMdd"), "yyyyMMdd", null);
 		DateTime LastLoginDate = DateTime.ParseExact(user.LastLoginTime.ToString("yyyyMMdd"), "yyyyMMdd", null);
@@ -419,7 +419,7 @@ public class GameData : MonoBehaviour
 
 	public static void SetLastLoginDate()
 	{
-		// Only the date is stored, so IsDayFirstLogin compares whole days.
+		// Only the date is stored, so GetDaysSinceLastLogin compares whole days.
 		user.LastLoginTime = DateTime.ParseExact(GetCurrentServerTime().ToString("yyyyMMdd"), "yyyyMMdd", null);
 		SaveGameData();
 	}
@@ -901,7 +901,7 @@ public class GameData : MonoBehaviour
 		}
 
 		string SaveData = Procurios.Public.JSON.JsonEncode(Ht);
-		string EncodedData = GetEncrytString(SaveData);
+		string EncodedData = GetEncryptString(SaveData);
 		PlayerPrefs.SetString("GameData", EncodedData);
 	}
 
@@ -1084,7 +1084,7 @@ public class GameData : MonoBehaviour
 		}
 	}
 
-	public static string GetEncrytString(string data)
+	public static string GetEncryptString(string data)
 	{
 		DataPack pack = new DataPack();
 		PostDataSet[] v_arrayPost = new PostDataSet[3];

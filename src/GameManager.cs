@@ -17,7 +17,7 @@ public class GameManager : MonoBehaviour
     public bool IsUsedFinalFlight;
     public bool IsUsedBatonTouch;
 
-    float DefaultTimeScale;
+    float TimeScaleBeforePause;
 
     void Awake()
     {
@@ -144,11 +144,11 @@ public class GameManager : MonoBehaviour
             GameData.item = items;
         }
 
-        bool TmpCondition1 = GameManager.items.Book.get() > 0;
-        bool TmpCondition2 = GameManager.items.MovingSpeed.get() > 0;
-        bool TmpCondition3 = GameManager.items.Small.get() > 0;
+        bool TmpHasBook = GameManager.items.Book.get() > 0;
+        bool TmpHasMovingSpeed = GameManager.items.MovingSpeed.get() > 0;
+        bool TmpHasSmall = GameManager.items.Small.get() > 0;
 
-        if (TmpCondition1 == true || TmpCondition2 == true || TmpCondition3 == true)
+        if (TmpHasBook == true || TmpHasMovingSpeed == true || TmpHasSmall == true)
         {
             Popup_SelectStartingItem Popup_SelectStartingItem = (Popup_SelectStartingItem)Instantiate(Resources.Load("Prefabs/Play/UI/Popup_SelectStartingItem", typeof(Popup_SelectStartingItem)), Vector3.zero, Quaternion.identity);
             if (Popup_SelectStartingItem != null)
@@ -187,10 +187,10 @@ public class GameManager : MonoBehaviour
             TmpPlayer.AddMovingSpeed(TmpIncMovingSpeed);
         }
 
-        GameObject TmpSpeedWallGO = (GameObject)Instantiate(Resources.Load("Prefabs/Play/Particles/MovingTrail"));
+        GameObject TmpMovingTrailGO = (GameObject)Instantiate(Resources.Load("Prefabs/Play/Particles/MovingTrail"));
 
-        TmpSpeedWallGO.transform.parent = PlayerHealth.instance.PS_Character.transform;
-        TmpSpeedWallGO.transform.localPosition = new Vector3(0, 0, 50);
+        TmpMovingTrailGO.transform.parent = PlayerHealth.instance.PS_Character.transform;
+        TmpMovingTrailGO.transform.localPosition = new Vector3(0, 0, 50);
 
         CreateTextEffectUsingItem(1);
     }
@@ -222,7 +222,7 @@ public class GameManager : MonoBehaviour
         CreateTextEffectUsingItem(3);
     }
 
-    public void CreatePopopBatonTouch()
+    public void CreatePopupBatonTouch()
     {
         IsUsedBatonTouch = true;
 
@@ -299,7 +299,7 @@ public class GameManager : MonoBehaviour
         gameState = GameState.Pause;
 
         // Timer scale is stored so resume can add it back to zero.
-        DefaultTimeScale = Mng_Timer.TimeScale;
+        TimeScaleBeforePause = Mng_Timer.TimeScale;
 
         Mng_Timer.TimeScale = 0.0f;
         Mng_Timer.PauseOnTimer();
@@ -321,7 +321,7 @@ public class GameManager : MonoBehaviour
             TmpMng_BGM.PauseOffBGM();
 
         // Adds to zero after pausing, so the previous scale comes back.
-        Mng_Timer.AddTimeScale(DefaultTimeScale);
+        Mng_Timer.AddTimeScale(TimeScaleBeforePause);
         Mng_Timer.PauseOffTimer();
 
         SetActiveOfController(true);
@@ -429,10 +429,10 @@ public class GameManager : MonoBehaviour
             }
         }
 
-        bool TmpCondition1 = GameManager.items.Baton.get() > 0;
-        bool TmpCondition2 = TmpCountOfOtherCharacter > 0;
+        bool TmpHasBaton = GameManager.items.Baton.get() > 0;
+        bool TmpHasOtherCharacter = TmpCountOfOtherCharacter > 0;
 
-        if (TmpCondition1 == false || IsUsedBatonTouch == true || TmpCondition2 == false)
+        if (TmpHasBaton == false || IsUsedBatonTouch == true || TmpHasOtherCharacter == false)
             TmpAvailable = false;
         return TmpAvailable;
     }

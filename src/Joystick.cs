@@ -322,9 +322,9 @@ public class Joystick : MonoBehaviour
     // KEYWORD        : COROUTINE(#IENUMERATOR)
     // DESCRIPTION    : fading in and out Coroutine
     //--------------------------------------------------------------------------------
-    private IEnumerator FadeInCoroutine(UIButton guiTextureForFadeIn, float timeFadeIn, float alphaAfterFadeIn)
+    private IEnumerator FadeInCoroutine(UIButton buttonForFadeIn, float timeFadeIn, float alphaAfterFadeIn)
     {
-        float alphaInitial = guiTextureForFadeIn.Color.a;
+        float alphaInitial = buttonForFadeIn.Color.a;
         float time = 0.0f;
 
         // Interpolates alpha from its current value to the target, then sets the target exactly
@@ -334,25 +334,25 @@ public class Joystick : MonoBehaviour
             time += Time.deltaTime;
             float timePercent = time / timeFadeIn;
             
-            Color TmpColor = guiTextureForFadeIn.Color;
+            Color TmpColor = buttonForFadeIn.Color;
             TmpColor.a = alphaInitial + (alphaAfterFadeIn - alphaInitial) * timePercent;
-            guiTextureForFadeIn.Color = TmpColor;
+            buttonForFadeIn.Color = TmpColor;
 
             yield return new WaitForSeconds(0.01f);
         }
 
-        Color TmpColor1 = guiTextureForFadeIn.Color;
+        Color TmpColor1 = buttonForFadeIn.Color;
         TmpColor1.a = alphaAfterFadeIn;
-        guiTextureForFadeIn.Color = TmpColor1;
+        buttonForFadeIn.Color = TmpColor1;
     }
 
     /// <summary>
     /// Same shape as the fade-in, but moving toward alphaAfterFadeOut. A fade-in and fade-out
     /// started back to back run together, and the one that finishes last wins.
     /// </summary>
-    private IEnumerator FadeOutCoroutine(UIButton guiTextureForFadeOut, float timeFadeOut, float alphaAfterFadeOut)
+    private IEnumerator FadeOutCoroutine(UIButton buttonForFadeOut, float timeFadeOut, float alphaAfterFadeOut)
     {
-        float alphaInitial = guiTextureForFadeOut.Color.a;
+        float alphaInitial = buttonForFadeOut.Color.a;
         float time = 0.0f;
 
         while (time <= timeFadeOut)
@@ -360,16 +360,16 @@ public class Joystick : MonoBehaviour
             time += Time.deltaTime;
             float timePercent = time / timeFadeOut;
 
-            Color TmpColor = guiTextureForFadeOut.Color;
+            Color TmpColor = buttonForFadeOut.Color;
             TmpColor.a = alphaInitial - (alphaInitial - alphaAfterFadeOut) * timePercent;
-            guiTextureForFadeOut.Color = TmpColor;
+            buttonForFadeOut.Color = TmpColor;
 
             yield return new WaitForSeconds(0.01f);
         }
 
-        Color TmpColor1 = guiTextureForFadeOut.Color;
+        Color TmpColor1 = buttonForFadeOut.Color;
         TmpColor1.a = alphaAfterFadeOut;
-        guiTextureForFadeOut.Color = TmpColor1;
+        buttonForFadeOut.Color = TmpColor1;
     }
 
     //--------------------------------------------------------------------------------

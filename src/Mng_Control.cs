@@ -31,7 +31,7 @@ public class Mng_Control: MonoBehaviour
     private bool isResetPreviously=true;
     private bool IsMobile;
 
-    private Vector2 vTmp;
+    private Vector2 vectorAnchorToFinger;
     private Quaternion qTarget;
     private float fAngle;
 
@@ -66,7 +66,7 @@ public class Mng_Control: MonoBehaviour
 
     private void Reset()
     {
-        vTmp = Vector3.zero;
+        vectorAnchorToFinger = Vector3.zero;
 
         lastFingerId = -1;
         player.DoIdleAnim();
@@ -106,26 +106,26 @@ public class Mng_Control: MonoBehaviour
         
         // The offset from the anchor to the finger, in pixels, decides the move direction and
         // strength.
-        vTmp = positionInitialThumbArea - touchPositionFinger;
+        vectorAnchorToFinger = positionInitialThumbArea - touchPositionFinger;
 
         // Beyond a 40-pixel radius the anchor is dragged to just under 40 pixels behind the
         // finger. That makes the stick follow the finger and caps the magnitude at 40.
-        if (vTmp.magnitude > 40f)
+        if (vectorAnchorToFinger.magnitude > 40f)
         {
-            vTmp.Normalize();
-            positionInitialThumbArea = touchPositionFinger + vTmp * 39.9f;
-            // The sign is flipped so vTmp points from the anchor toward the finger.
-            vTmp *= -40f;
+            vectorAnchorToFinger.Normalize();
+            positionInitialThumbArea = touchPositionFinger + vectorAnchorToFinger * 39.9f;
+            // The sign is flipped so the vector points from the anchor toward the finger.
+            vectorAnchorToFinger *= -40f;
         }
         else
         {
-            vTmp *= -1f;
+            vectorAnchorToFinger *= -1f;
         }
 
         // Vector3.Angle is unsigned (0 to 180), so the sign of x below picks the side.
-        fAngle = Vector3.Angle(vTmp, Vector3.up);
+        fAngle = Vector3.Angle(vectorAnchorToFinger, Vector3.up);
 
-        if (vTmp.x > 0f)
+        if (vectorAnchorToFinger.x > 0f)
         {
             qTarget = Quaternion.Euler(0f, 0f, -fAngle);
         }
@@ -139,7 +139,7 @@ public class Mng_Control: MonoBehaviour
         // Turning still happens while stunned; only movement is blocked.
         if (player.Stun == 0)
         {
-            player.Move(vTmp);
+            player.Move(vectorAnchorToFinger);
         }       
 
         if (GO_JoyStick != null)
@@ -147,7 +147,7 @@ public class Mng_Control: MonoBehaviour
             // Within 15 degrees of an axis only that arrow lights up; between the bands, the two
             // neighbouring arrows light up for a diagonal.
             float BorderMinAngle = 15f;
-            if (vTmp.x > 0)
+            if (vectorAnchorToFinger.x > 0)
             {
                 // The opposite horizontal arrow is cleared first, since the loop never lights it
                 // on this side.

@@ -91,9 +91,9 @@ public class Mng_Effect : MonoBehaviour
 	public void CreateParticle_IceCube(Transform TmpTf)
 	{
 		
-		IceCube TmpTarget = EtcSpriteManager.SM.CreateSprite(Pf_IceCube, TmpTf.position, TmpTf.rotation).GetComponent<IceCube>();
-		if(TmpTarget != null)
-			TmpTarget.Init(TmpTf);
+		IceCube TmpIceCube = EtcSpriteManager.SM.CreateSprite(Pf_IceCube, TmpTf.position, TmpTf.rotation).GetComponent<IceCube>();
+		if(TmpIceCube != null)
+			TmpIceCube.Init(TmpTf);
 	}
 	public void CreateParticle_IcePowder(Vector3 SpawnPos)
 	{

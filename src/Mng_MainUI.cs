@@ -77,7 +77,7 @@ public class Mng_MainUI : MonoBehaviour
             {
                 // 일일 로그인바구니
                 // 0:접속안함. 1:1일. 2:2일이상 경과
-                double DayLogin = GameData.IsDayFirstLogin();
+                double DayLogin = GameData.GetDaysSinceLastLogin();
                 if (DayLogin > 0) // 날짜가 하루지났다면.
                 {
                     // A value of 1 means exactly one day has passed, so the login streak goes up
@@ -448,12 +448,12 @@ public class Mng_MainUI : MonoBehaviour
 
     public void GetBonus(int Index)
     {
-        Popup_GetBonus GetBonus = (Popup_GetBonus)Instantiate(Resources.Load("Prefabs/Etc/Popups/Popup_GetBonus",typeof(Popup_GetBonus)),
+        Popup_GetBonus Popup_GetBonus = (Popup_GetBonus)Instantiate(Resources.Load("Prefabs/Etc/Popups/Popup_GetBonus",typeof(Popup_GetBonus)),
             new Vector3(0, 0, 0),
             Quaternion.identity);
-        if (GetBonus != null)
+        if (Popup_GetBonus != null)
         {
-            GetBonus.Init(Index);
+            Popup_GetBonus.Init(Index);
         }
     }
 

@@ -186,19 +186,19 @@ public class Mng_Market:MonoBehaviour {
 				
 				// This ends as the highest-index unlocked weapon, where the "new" marker is
 				// placed. If nothing is unlocked it stays at weapon 0.
-				int TmpIndexOfNewbie = 0;
+				int TmpIndexOfNewestWeapon = 0;
 				for(int i=0;i<Prg_LevelOfWeapon.Length;i++){
 					if(Prg_LevelOfWeapon[i].Value>0){
 						PS_WeaponLockedIcon[i].Hide(true);
 						PS_WeaponLockedBG[i].Hide(true);
-						TmpIndexOfNewbie = i;
+						TmpIndexOfNewestWeapon = i;
 					}else{
 						PS_WeaponLockedIcon[i].Hide(false);
 						PS_WeaponLockedBG[i].Hide(false);
 					}
 				}
 				
-				Tf_New.position = Tf_BtnWeapons[TmpIndexOfNewbie].TransformPoint(-25f,45f,-15f);
+				Tf_New.position = Tf_BtnWeapons[TmpIndexOfNewestWeapon].TransformPoint(-25f,45f,-15f);
 			}
 		}
 		

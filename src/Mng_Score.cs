@@ -22,7 +22,7 @@ public class Mng_Score : MonoBehaviour
 	float ComboEndTime = 0;
 	
 	bool OnDisappearComboText = false;
-	float ComboTextDisppearTime = 0;
+	float ComboTextDisappearTime = 0;
 	
 	int ComboState	= 0;
 	public GameObject TmpComboState;
@@ -66,7 +66,7 @@ public class Mng_Score : MonoBehaviour
 		// 콤보끊기 시간 체크
 		if(OnCombo == true && Mng_Timer.PlayTime > ComboEndTime)
 			ResetCombo();
-		if(OnDisappearComboText == true && Time.time > ComboTextDisppearTime)
+		if(OnDisappearComboText == true && Time.time > ComboTextDisappearTime)
 			HideComboText();
 	}
 
@@ -81,26 +81,26 @@ public class Mng_Score : MonoBehaviour
 			return;
 
 
-		float Temp = 0;
+		float BaseScore = 0;
 		switch(TmpET)
 		{
 			case EnemyType.NormalEnemy:
-				Temp = 10;
+				BaseScore = 10;
 				Cnt_NormalEnemies++;
 				break;
 			case EnemyType.SpecialEnemy:
-				Temp = 100;
+				BaseScore = 100;
 				Cnt_SpecialEnemies++;
 				break;
 		}
 
 		// Each 40-second step of play time adds 10% to the base value.
-		Temp *= 1 + (Mng_Timer.MinuteOfPlayTime * 0.1f);
+		BaseScore *= 1 + (Mng_Timer.StepOfPlayTime * 0.1f);
 		
 		// Example: a normal enemy at step 2, combo tier 3, no fever: 10 × 1.2 × (1 + 0.3 + 0) =
 		// 15.6.
 		float ComboRate = 1 + (ComboState * 0.1f) + OnFever;		
-		DestroyScore += Temp * ComboRate;
+		DestroyScore += BaseScore * ComboRate;
 
 		RenewScore();
 		
@@ -235,7 +235,7 @@ public class Mng_Score : MonoBehaviour
 		Lbl_Combo.Text = CurrentCombo.ToString();
 		Lbl_Combo.gameObject.SetActive(true);
 		OnDisappearComboText = true;
-		ComboTextDisppearTime = Time.time + 1.0f;
+		ComboTextDisappearTime = Time.time + 1.0f;
 	}
 	void HideComboText()
 	{
@@ -250,20 +250,20 @@ public class Mng_Score : MonoBehaviour
 	
 	
 	
-	public void AddStarScore(int TmpSocre)
+	public void AddStarScore(int TmpScore)
 	{
 		if(GameManager.gameState == GameState.Stop)
 			return;
 		
-		StarScore += TmpSocre;
+		StarScore += TmpScore;
 		
 		// Only star values of 5, 10 and 15 fill the gauge; example: 100 five-point stars make one
 		// full gauge.
-		if(TmpSocre == 5)
+		if(TmpScore == 5)
 			FillFeverGauge(0.01f);
-		else if(TmpSocre == 10)
+		else if(TmpScore == 10)
 			FillFeverGauge(0.0125f);
-		else if(TmpSocre == 15)
+		else if(TmpScore == 15)
 			FillFeverGauge(0.015f);
 		
 		RenewScore();

@@ -9,7 +9,7 @@ public class Mng_Timer : MonoBehaviour
 	/// PlayTime is scaled by TimeScale, so it can run faster than real time.
 	/// </summary>
 	public static float PlayTime;
-	public static int MinuteOfPlayTime;
+	public static int StepOfPlayTime;
 	public static float TimeScale;
 
 	int LastTimeOfChangingBackGround;
@@ -21,7 +21,7 @@ public class Mng_Timer : MonoBehaviour
 		TimeScale = 1;
 		OnTimer	= false;
 		PlayTime = 0;
-		MinuteOfPlayTime = 0;
+		StepOfPlayTime = 0;
 	}
 
 	//======================================================
@@ -61,18 +61,18 @@ public class Mng_Timer : MonoBehaviour
 	void SetTimer()
 	{			
 		// 배경 체크하여 변경하기
-		MinuteOfPlayTime = (int)(PlayTime / 40);
-		if(LastTimeOfChangingBackGround != MinuteOfPlayTime)
+		StepOfPlayTime = (int)(PlayTime / 40);
+		if(LastTimeOfChangingBackGround != StepOfPlayTime)
 		{
-			LastTimeOfChangingBackGround = MinuteOfPlayTime;
+			LastTimeOfChangingBackGround = StepOfPlayTime;
 			ChangeBackGround();
 		}
 		
 		
 		// 레벨 체크해서 스피드 증가시키기
-		if(MinuteOfPlayTime < 7 && LastTimeOfIncreasingLevelOfDifficulty != MinuteOfPlayTime)
+		if(StepOfPlayTime < 7 && LastTimeOfIncreasingLevelOfDifficulty != StepOfPlayTime)
 		{
-			LastTimeOfIncreasingLevelOfDifficulty = MinuteOfPlayTime;
+			LastTimeOfIncreasingLevelOfDifficulty = StepOfPlayTime;
 			CreateSpeedUp();
 		}
 	}

@@ -28,9 +28,9 @@ public class Mng_Tutorial : MonoBehaviour
 
 	public void ShowTutorial()
 	{
-		// Stages 1, 3 and 4 use TmpTarget without a null check and need a GameManager in the
+		// Stages 1, 3 and 4 use TmpGameManager without a null check and need a GameManager in the
 		// scene.
-		GameManager TmpTarget = FindObjectOfType(typeof(GameManager)) as GameManager;
+		GameManager TmpGameManager = FindObjectOfType(typeof(GameManager)) as GameManager;
 
 		HideAll();
 		switch(TutoIndex)
@@ -43,15 +43,15 @@ public class Mng_Tutorial : MonoBehaviour
 				Invoke("ShowTutorial", 3);
 				break;
 			case 1:
-				TmpTarget.SetActiveOfController(true);
+				TmpGameManager.SetActiveOfController(true);
 				PS_Hand.SetActive(true);
 				Lbl_Tutorial.Text = Localization.instance.Get("Tutorial1");
 				
 				Invoke("ShowTutorial", 5);
 				break;
 			case 2:
-				Spawner_Weapons TmpST = FindObjectOfType(typeof(Spawner_Weapons)) as Spawner_Weapons;
-				if(TmpST != null)
+				Spawner_Weapons TmpSpawner = FindObjectOfType(typeof(Spawner_Weapons)) as Spawner_Weapons;
+				if(TmpSpawner != null)
 				{
 					Spawner_Weapons.weapon = new Weapon();
 					Spawner_Weapons.weapon.Tornado.set(0);
@@ -66,7 +66,7 @@ public class Mng_Tutorial : MonoBehaviour
 							break;
 					}
 					
-					TmpST.SpawnWeapon(false, TmpVec3);
+					TmpSpawner.SpawnWeapon(false, TmpVec3);
 					PS_PointCircle.transform.position = TmpVec3 + new Vector3(0, 0, -5);
 					PS_PointCircle.SetActive(true);
 					Lbl_Tutorial.Text = Localization.instance.Get("Tutorial2");
@@ -77,7 +77,7 @@ public class Mng_Tutorial : MonoBehaviour
 				}
 				break;
 			case 3:
-				TmpTarget.SetActiveOfController(false);
+				TmpGameManager.SetActiveOfController(false);
 				
 				Vector3 TmpCamPos = Camera.main.transform.position;
 				TmpCamPos.z = -10;
@@ -91,7 +91,7 @@ public class Mng_Tutorial : MonoBehaviour
 				Invoke("ShowTutorial", 3);
 				break;
 			case 4:
-				TmpTarget.SetActiveOfController(true);
+				TmpGameManager.SetActiveOfController(true);
 				Lbl_Tutorial.Text = Localization.instance.Get("Tutorial4");
 				
 				Invoke("ShowTutorial", 3);

@@ -93,22 +93,22 @@ public class Player : MonoBehaviour
 	/// </summary>
 	public void FindTargetToMove()
 	{		
-		WeaponIcon[] TmpStars = FindObjectsOfType(typeof(WeaponIcon)) as WeaponIcon[];
-		if(TmpStars != null && TmpStars.Length > 0)
+		WeaponIcon[] TmpWeaponIcons = FindObjectsOfType(typeof(WeaponIcon)) as WeaponIcon[];
+		if(TmpWeaponIcons != null && TmpWeaponIcons.Length > 0)
 		{
 			int ResultIndex = 0;
 			// Compares distances against TfMy, assuming transform and TfMy are the same object.
-			float TmpDis = Vector3.Distance(transform.position, TmpStars[0].transform.position);
-			for(int i = 1; i < TmpStars.Length; i++)
+			float TmpDis = Vector3.Distance(transform.position, TmpWeaponIcons[0].transform.position);
+			for(int i = 1; i < TmpWeaponIcons.Length; i++)
 			{
-				if(Vector3.Distance(TfMy.position, TmpStars[i].transform.position) < TmpDis)
+				if(Vector3.Distance(TfMy.position, TmpWeaponIcons[i].transform.position) < TmpDis)
 				{
 					ResultIndex = i;
-					TmpDis = Vector3.Distance(TfMy.position, TmpStars[i].transform.position);
+					TmpDis = Vector3.Distance(TfMy.position, TmpWeaponIcons[i].transform.position);
 				}
 			}
 			
-			TargetPos = TmpStars[ResultIndex].transform.position;
+			TargetPos = TmpWeaponIcons[ResultIndex].transform.position;
 		}
 		else
 		{

@@ -27,7 +27,7 @@ public class Popup_DailyGift : PopupParent {
 		
 		// The gift is paid only on the day's first login, but the highlight and labels refresh
 		// every time.
-		if(GameData.IsDayFirstLogin() > 0) {
+		if(GameData.GetDaysSinceLastLogin() > 0) {
 			int GiftPrice = 0;
 			switch(SelectedGiftIndex) {
 			case 0:

@@ -50,9 +50,9 @@ public class Popup_Pets : PopupParent {
 	}
 	
 	void RenewPage() {
-		int TmpNum = GameData.pets.Count;
-		if(TmpNum > 0)
-			MaxPage = (TmpNum-1)/petSlots.Length;
+		int TmpCountOfPets = GameData.pets.Count;
+		if(TmpCountOfPets > 0)
+			MaxPage = (TmpCountOfPets-1)/petSlots.Length;
 		else
 			MaxPage = 0;
 		Lbl_Page.Text = (CurrentPage+1).ToString() + "/" + (MaxPage + 1).ToString();

@@ -34,7 +34,7 @@ public class Popup_Result : MonoBehaviour {
 	}
 	void RenewUI ()
 	{
-		bool TmpNomalPopup = false;
+		bool TmpSaveRank = false;
 
 		// All score fields are truncated to int before the level bonus is added.
 		int TmpTotalScore = Mng_Score.instance.GetCurrentTotalScore ();
@@ -50,9 +50,9 @@ public class Popup_Result : MonoBehaviour {
 		int TmpGetGold = 0, TmpExp = 0;
 
 		Record TmpRecord = GameData.record;
-		int TotalScore = TmpRecord.GetBestTotalScore ();
+		int TmpBestTotalScore = TmpRecord.GetBestTotalScore ();
 		// A new best replaces all stored best components together and forces a rank upload below.
-		if ( TmpTotalScore > TotalScore )
+		if ( TmpTotalScore > TmpBestTotalScore )
 		{
 			TmpRecord.BestDestroyScore.set ( TmpDestroyScore );
 			TmpRecord.BestStarScore.set ( TmpStarScore );
@@ -62,15 +62,15 @@ public class Popup_Result : MonoBehaviour {
 			this.GO_BestNotice.SetActive ( true );
 			this.PS_BestLight.Hide ( false );
 
-			TmpNomalPopup = true;
+			TmpSaveRank = true;
 		}
 
 		// Rebuilds the running sum from old average times games, then divides by the new count;
 		// e.g. 4 games averaging 1,000 plus 3,000 gives 7,000 / 5 = 1,400.
-		ulong TempAverageScore = (ulong)( TmpRecord.TotalGames.get() * TmpRecord.AverageScore.get() + TmpTotalScore );
+		ulong TmpSumOfScores = (ulong)( TmpRecord.TotalGames.get() * TmpRecord.AverageScore.get() + TmpTotalScore );
 
 		TmpRecord.TotalGames.Add ( 1 );
-		TmpRecord.AverageScore.set ( (int)( TempAverageScore / (ulong)TmpRecord.TotalGames.get() ) );
+		TmpRecord.AverageScore.set ( (int)( TmpSumOfScores / (ulong)TmpRecord.TotalGames.get() ) );
 
 		GameData.SetRecords ( TmpRecord );
 
@@ -132,10 +132,10 @@ public class Popup_Result : MonoBehaviour {
 		if ( GameData.user.RenewRankCount >= 7 )
 		{
 			System.GC.Collect ();
-			TmpNomalPopup = true;
+			TmpSaveRank = true;
 		}
 
-		if ( TmpNomalPopup )
+		if ( TmpSaveRank )
 		{
 			GameData.user.RenewRankCount = 0;
 			RankManager.instance.SaveMyRank ( (ulong)GameData.record.GetBestTotalScore () );

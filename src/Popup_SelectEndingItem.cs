@@ -94,7 +94,7 @@ public class Popup_SelectEndingItem : MonoBehaviour {
 			break;
 		case 1:
 			// Opens the character hand-over popup, which takes over from here.
-			this.GM.CreatePopopBatonTouch ();
+			this.GM.CreatePopupBatonTouch ();
 			GameManager.items.Baton.Add ( -1 );
 			break;
 		}

@@ -122,14 +122,14 @@ public class Popup_Setting : PopupParent {
 	}
 	void Click_BtnControllerOnOff ()
 	{
-		int BtnPos = Setting.Controller;
-		if(BtnPos == 0){
-			BtnPos = 1;
+		int OnOff = Setting.Controller;
+		if(OnOff == 0){
+			OnOff = 1;
 		}else{
-			BtnPos = 0;
+			OnOff = 0;
 		}
 		
-		Setting.Controller = BtnPos;
+		Setting.Controller = OnOff;
 		RenewUI();
 	}
 	void Click_OnTutorial ()

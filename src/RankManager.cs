@@ -48,7 +48,7 @@ public class RankManager : MonoBehaviour {
 		if( texts.Length < 1)
 		{
 
-			string fileStr = readStringFromFile( rank_filename );
+			string fileStr = readStringFromPrefs( rank_filename );
 			if( !string.IsNullOrEmpty( fileStr ) ){
 				rank_texts = fileStr;
 				haveSavedData = true;
@@ -102,12 +102,12 @@ public class RankManager : MonoBehaviour {
 			Debug.Log( "First need to make ID !!!" );
 			return;
 		}
-		bool input=false;
+		bool inserted=false;
 
 		for(int i=0;i<rank_list.Count;i++){
 			RankStruct temp_rank = (RankStruct)rank_list[i];
-			if(!input && temp_rank.Score < score){
-				input = true;
+			if(!inserted && temp_rank.Score < score){
+				inserted = true;
 				My_Rank = (ulong)(i+1);
 				My_Score = score;
 				RankStruct newrank = new RankStruct();
@@ -116,7 +116,7 @@ public class RankManager : MonoBehaviour {
 				newrank.DeviceID = My_Device;
 				rank_list.Insert(i,newrank);
 			}else if( (temp_rank.ID.CompareTo(My_ID) == 0 && temp_rank.DeviceID.CompareTo(My_Device) == 0)){
-				if(input){
+				if(inserted){
 					rank_list.RemoveAt(i);
 				}else{
 					return;
@@ -145,7 +145,7 @@ public class RankManager : MonoBehaviour {
 		}
 		jsonString += "]}";
 
-		writeStringToFile( jsonString, rank_filename );
+		writeStringToPrefs( jsonString, rank_filename );
 		LocalLoadRank(jsonString);
 	}
 	
@@ -202,7 +202,7 @@ public class RankManager : MonoBehaviour {
 		int result = (int)j.GetValue(j["Result"]);
 		if( result == 0 )
 		{
-			writeStringToFile( param.return_value, rank_filename );
+			writeStringToPrefs( param.return_value, rank_filename );
 			LocalLoadRank(param.return_value);
 		}else{
 			LocalSaveRank(TryingScore);
@@ -260,7 +260,7 @@ public class RankManager : MonoBehaviour {
 	}
 
 
-	public void writeStringToFile( string str, string filename )
+	public void writeStringToPrefs( string str, string filename )
 	{
 		if (!string.IsNullOrEmpty(str))
 		{
@@ -269,7 +269,7 @@ public class RankManager : MonoBehaviour {
 		}
 	}
 	
-	public string readStringFromFile( string filename )
+	public string readStringFromPrefs( string filename )
 	{
 		return System.Text.Encoding.UTF8.GetString(System.Convert.FromBase64String(PlayerPrefs.GetString("TotalRankList", string.Empty)));
 	}

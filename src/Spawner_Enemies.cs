@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// Drives all enemy spawning from play time; the difficulty tables key on whole minutes played.
+/// Drives all enemy spawning from play time; the difficulty tables key on whole 40-second steps played.
 /// </summary>
 public class Spawner_Enemies : MonoBehaviour
 {
@@ -125,11 +125,11 @@ public class Spawner_Enemies : MonoBehaviour
 			return;
 		}
 
-		// Changes the enemy prefab only for minutes 0 to 7, so from minute 8 on the NormalEnemy7
+		// Changes the enemy prefab only for steps 0 to 7, so from step 8 on the NormalEnemy7
 		// prefab remains.
-		if (Mng_Timer.MinuteOfPlayTime < 8 && Mng_Timer.MinuteOfPlayTime != CurrentNormalEnemyType) 
+		if (Mng_Timer.StepOfPlayTime < 8 && Mng_Timer.StepOfPlayTime != CurrentNormalEnemyType) 
 		{
-			CurrentNormalEnemyType = Mng_Timer.MinuteOfPlayTime;
+			CurrentNormalEnemyType = Mng_Timer.StepOfPlayTime;
 
 			ChangeLevelOfDifficulty ();
 		}
@@ -200,12 +200,12 @@ public class Spawner_Enemies : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Shrinks from 8 seconds at minute 0 to 7 seconds from minute 9 on.
+	/// Shrinks from 8 seconds at step 0 to 7 seconds from step 9 on.
 	/// </summary>
 	float GetIntervalTimeOfSpawningNormalEnemies()
 	{
 		float IntervalTime = 0;
-		switch (Mng_Timer.MinuteOfPlayTime) 
+		switch (Mng_Timer.StepOfPlayTime) 
 		{
 			case 0:
 				IntervalTime = 8;
@@ -347,22 +347,22 @@ public class Spawner_Enemies : MonoBehaviour
 	{
 		yield return new WaitForSeconds (1f);
 
-		EnemySniper Eq_EnemySniper = EtcSpriteManager.SM.CreateSprite (Pf_EnemySniper, SpawnPos, Quaternion.identity).GetComponent<EnemySniper>();
+		EnemySniper TmpEnemySniper = EtcSpriteManager.SM.CreateSprite (Pf_EnemySniper, SpawnPos, Quaternion.identity).GetComponent<EnemySniper>();
 
-		if (Eq_EnemySniper != null) 
+		if (TmpEnemySniper != null) 
 		{
-			Eq_EnemySniper.Init (PlayerPos);
+			TmpEnemySniper.Init (PlayerPos);
 		}
 	}
 
 	/// <summary>
-	/// Each minute lowers the window by 2 seconds: 30 to 40 at minute 0, and 10 to 20 from minute
+	/// Each step lowers the window by 2 seconds: 30 to 40 at step 0, and 10 to 20 from step
 	/// 10 on.
 	/// </summary>
 	float GetIntervalTimeOfSpawningSpecialEnemies()
 	{
 		float IntervalTime = 0;
-		switch (Mng_Timer.MinuteOfPlayTime) 
+		switch (Mng_Timer.StepOfPlayTime) 
 		{
 			case 0:
 				IntervalTime = Random.Range (30f, 40f);
@@ -466,7 +466,7 @@ public class Spawner_Enemies : MonoBehaviour
 		int Hole = Random.Range (0, CountOfEnemies);
 
 		//적의 만큼 반복한다.
-		int MaxCountOfLoop = Mng_Timer.MinuteOfPlayTime / 2 + 1;
+		int MaxCountOfLoop = Mng_Timer.StepOfPlayTime / 2 + 1;
 		int CountOfCurrentLoop = 0;
 		while (CountOfCurrentLoop < MaxCountOfLoop)
 		{

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Places weapon pickups the player owns, with star patterns whose metal depends on the minute of
-/// play.
+/// Places weapon pickups the player owns, with star patterns whose metal depends on the 40-second
+/// step of play.
 /// </summary>
 public class Spawner_Weapons : MonoBehaviour
 {
@@ -23,7 +23,7 @@ public class Spawner_Weapons : MonoBehaviour
 	void Start ()
 	{
 		CountOfWeaponIcons = 0;
-		// Starts at 2; after each timed spawn it becomes the minute plus 2, capped at 5.
+		// Starts at 2; after each timed spawn it becomes the step plus 2, capped at 5.
 		MaxCountOfWeaponIcons = 2;
 
 		weapon = GameData.weapon;
@@ -41,7 +41,7 @@ public class Spawner_Weapons : MonoBehaviour
 		{
 			SpawnWeapon (true, Mng_BG.GetRandomPosInBackGround(0.95f));
 
-			MaxCountOfWeaponIcons = Mng_Timer.MinuteOfPlayTime + 2;
+			MaxCountOfWeaponIcons = Mng_Timer.StepOfPlayTime + 2;
 
 			if (MaxCountOfWeaponIcons > 5) 
 			{
@@ -50,7 +50,7 @@ public class Spawner_Weapons : MonoBehaviour
 		}
 
 		//시작 후 1분이 지난 후 생성되어 있는게 없으면 무조건 생성
-		if (Mng_Timer.MinuteOfPlayTime > 0 && CountOfWeaponIcons == 0) 
+		if (Mng_Timer.StepOfPlayTime > 0 && CountOfWeaponIcons == 0) 
 		{
 			SpawnWeapon (false, Mng_BG.GetRandomPosInBackGround(0.95f));
 		}
@@ -211,7 +211,7 @@ public class Spawner_Weapons : MonoBehaviour
 	{
 		StarPattern TmpStarPattern = (StarPattern)Instantiate(SP[Random.Range(0, SP.Length)], SpawnPos, Quaternion.identity);
 
-		switch (Mng_Timer.MinuteOfPlayTime) 
+		switch (Mng_Timer.StepOfPlayTime) 
 		{
 			case 0:// Bronze
 				for (int i = 0; i < TmpStarPattern.Tf_Star.Length; i++) 

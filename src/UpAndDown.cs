@@ -17,7 +17,7 @@ public class UpAndDown : MonoBehaviour {
 
 
 
-	float LimitUp, LimitDonw;
+	float LimitUp, LimitDown;
 
 	int Direction = 1;
 
@@ -40,7 +40,7 @@ public class UpAndDown : MonoBehaviour {
 		MyTransform = transform;
 
 		LimitUp = MyTransform.localPosition.y + Distance * AManager.instance.ScreenRate;
-		LimitDonw = MyTransform.localPosition.y - Distance * AManager.instance.ScreenRate;
+		LimitDown = MyTransform.localPosition.y - Distance * AManager.instance.ScreenRate;
 	}
 
 
@@ -64,7 +64,7 @@ public class UpAndDown : MonoBehaviour {
 		}
 
 
-		if( MyTransform.localPosition.y <= LimitDonw ){
+		if( MyTransform.localPosition.y <= LimitDown ){
 			Direction = 1;
 		}
 

@@ -79,10 +79,10 @@ public class Weapon_Tornado : WeaponParent
     void BeSmall (){
         Reduction = true ;
 
-        SphereCollider Sphere_Coilider = this.gameObject.GetComponent<SphereCollider>(); 
+        SphereCollider Sphere_Collider = this.gameObject.GetComponent<SphereCollider>(); 
         // The collider is turned off first, so the tornado stops hitting during its 1 s shrink.
-        if( Sphere_Coilider != null)
-            Sphere_Coilider.enabled = false ;
+        if( Sphere_Collider != null)
+            Sphere_Collider.enabled = false ;
 
         iTween.ScaleTo( this.gameObject, iTween.Hash("scale", Vector3.zero,
                                                       "time",1,

@@ -38,11 +38,11 @@ public class Weapon_Whirlpool : WeaponParent
 
     void OpenWhirlpool (){
 
-        SphereCollider Sphere_Coilider = this.gameObject.AddComponent<SphereCollider>(); 
-        if( Sphere_Coilider != null){
-            Sphere_Coilider.isTrigger = true ;
+        SphereCollider Sphere_Collider = this.gameObject.AddComponent<SphereCollider>(); 
+        if( Sphere_Collider != null){
+            Sphere_Collider.isTrigger = true ;
             // The radius is in local units, so it scales with the transform as it shrinks.
-            Sphere_Coilider.radius = 110f;
+            Sphere_Collider.radius = 110f;
         }
     }
 
@@ -63,10 +63,10 @@ public class Weapon_Whirlpool : WeaponParent
     void BeSmall (){
         Reduction = true ;
 
-        SphereCollider Sphere_Coilider = this.gameObject.GetComponent<SphereCollider>(); 
+        SphereCollider Sphere_Collider = this.gameObject.GetComponent<SphereCollider>(); 
         // The trigger is turned off so the shrinking whirlpool no longer catches anything.
-        if( Sphere_Coilider != null)
-            Sphere_Coilider.enabled = false ;
+        if( Sphere_Collider != null)
+            Sphere_Collider.enabled = false ;
 
         ScaleTo( this.transform.localScale , Vector3.zero , 0.5f ) ;
 

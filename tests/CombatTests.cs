@@ -86,7 +86,7 @@ public class CombatTests : GameTest
 		// enemy comes 30 to 40 s in, a second after its alert.
 		Mng_Timer.PlayTime = 40f;
 		Host.Run(0.1f);
-		Assert.Equal(1, Mng_Timer.MinuteOfPlayTime);
+		Assert.Equal(1, Mng_Timer.StepOfPlayTime);
 		Assert.NotNull(Find<Alert>());
 		Assert.Null(Find<SpecialEnemyParent>());
 		Host.Run(1);

@@ -111,7 +111,7 @@ public class PlayTests : GameTest
 		Assert.Null(Find<Effect_SpeedUp>());
 		Mng_Timer.PlayTime = 39.9f;
 		Host.Run(0.5f);
-		Assert.Equal(1, Mng_Timer.MinuteOfPlayTime);
+		Assert.Equal(1, Mng_Timer.StepOfPlayTime);
 		Assert.NotNull(Find<Effect_SpeedUp>());
 	}
 

@@ -48,7 +48,7 @@ public class StartTests : GameTest
 		GameData.PurchasePet(0, 0, 1, "Pet0");
 		Hashtable Data = (Hashtable)Procurios.Public.JSON.JsonDecode(Mng_Encryption.Instance.GetDecodeData(PlayerPrefs.GetString("GameData", "")));
 		((Hashtable)((ArrayList)Data["Pets"])[0]).Remove("Code");
-		PlayerPrefs.SetString("GameData", GameData.GetEncrytString(Procurios.Public.JSON.JsonEncode(Data)));
+		PlayerPrefs.SetString("GameData", GameData.GetEncryptString(Procurios.Public.JSON.JsonEncode(Data)));
 		Launch();
 
 		Assert.Equal(1000, GameData.user.Gold.get());
